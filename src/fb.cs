@@ -181,7 +181,7 @@ public class fb : MonoBehaviour
 					{
 				   GameObject option = (GameObject) Instantiate(Resources.Load("FriendBox"),Vector3.zero, Quaternion.identity);
 					option.transform.parent = ListScore.listBoxParentObj.transform;
-					option.transform.localPosition = new Vector3(7 , -0.78f - 1.34f * (ListScore.friendBoxs.Count -1), 0.45f);
+					option.transform.localPosition = new Vector3(7 , -0.78f - 1.34f * ListScore.friendBoxs.Count, 0.45f);
 					ListScore.friendBoxs.Add (option);
 					}
 		   }
