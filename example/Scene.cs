@@ -135,7 +135,9 @@ public static class Scene
 			Box(m, new Vector3(0, -0.3f, 0), new Vector3(2.4f, 0.2f, 0.6f)); // below the slices
 			if (tag == "meat")
 			{
-				Rend(Make("board", m, 0, 0.6f), 3).materials[0].mainTexture = Tex("new-atlas");
+				var board = Make("board", m, 0, 0.6f);
+				board.transform.localEulerAngles = new Vector3(0, -180, 0); // count face out, as Meat.Restart leaves it
+				Rend(board, 3).materials[0].mainTexture = Tex("new-atlas");
 				for (int i = 0; i < 6; i++)
 					Box(Make("slice", m, -1f + 0.4f * i, 0, 0, "slice"), Vector3.zero, new Vector3(0.4f, 0.3f, 0.6f));
 			}

@@ -54,9 +54,7 @@ public class Meat : MonoBehaviour {
 	     sliceCount++;
 		 GamePlay.score ++;
 		 GamePlay.scoreText.text = GamePlay.score.ToString("D6");
-		 if(sliceCount == imperativeSliceCount){
-			trueCutValue = true;
-		 }
+		 trueCutValue = sliceCount == imperativeSliceCount; // only at the asked count: a cut past it earns no gold
 		RunTimeCheckSlice();
 		}
 	    Meat _meat = _obj.transform.parent.gameObject.GetComponent<Meat>() as Meat;

@@ -45,6 +45,9 @@ public class iTween : MonoBehaviour
 
 	static void Launch(GameObject target, Hashtable args, string kind, bool add)
 	{
+		// A call just like a running tween is dropped, so a tween asked for every frame (giftButton) plays to its end.
+		foreach (iTween r in target.GetComponents<iTween>())
+			if (r.started && !r.done && r.kind == kind && r.add == add && r.args.Count == args.Count && Same(r.args, args)) return;
 		iTween t = target.AddComponent<iTween>();
 		t.kind = kind;
 		t.add = add;
@@ -59,6 +62,13 @@ public class iTween : MonoBehaviour
 			t.Begin();
 			if (t.time <= 0) t.Apply(1);
 		}
+	}
+
+	static bool Same(Hashtable running, Hashtable args)
+	{
+		foreach (DictionaryEntry e in args)
+			if (!Equals(running[e.Key.ToString().ToLowerInvariant()], e.Value)) return false;
+		return true;
 	}
 
 	float Number(string key, float otherwise)
