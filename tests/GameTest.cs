@@ -1,8 +1,9 @@
-// Each test plays a fresh scene: the game's static fields back at their first values, PlayerPrefs in a
-// folder of its own, and the stand-in score server on a free port of 127.0.0.1, reached through http_proxy.
+// Each test plays a fresh scene: the game's static fields back at their first values, an English system, PlayerPrefs
+// in a folder of its own, and the stand-in score server on a free port of 127.0.0.1, reached through http_proxy.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -29,6 +30,7 @@ public abstract class GameTest
 
 	protected GameTest()
 	{
+		CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = new CultureInfo("en-US"); // not the machine's language
 		Host.Reset();
 		SPFacebook.Reset();
 		Advertisement.isInitialized = false;
