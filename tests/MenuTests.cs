@@ -8,11 +8,6 @@ public class MenuTests : GameTest
 {
 	const string Gift = "Entry/BTN_Gift/BTNH_Gift", GiftTime = Gift + "/giftTime", PopUpText = "GUI/PopUp/BTN_AreYouSure/popUpText";
 
-	public MenuTests()
-	{
-		PlayerPrefs.SetString("systemLanguage", "English");
-	}
-
 	static Vector3 At(string path) { return Scene.Find(path).localPosition; }
 
 	static float Tint() { return Scene.Find("SlideMenu/piece0").GetComponent<Renderer>().material.color.r; }
