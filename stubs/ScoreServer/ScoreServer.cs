@@ -42,11 +42,6 @@ public class ScoreServer
 		return server;
 	}
 
-	public void Stop()
-	{
-		listener.Stop();
-	}
-
 	async Task Accept()
 	{
 		try

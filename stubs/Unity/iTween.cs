@@ -17,7 +17,7 @@ public class iTween : MonoBehaviour
 	public enum EaseType
 	{
 		linear, easeInQuad, easeOutQuad, easeInOutQuad, easeInQuart, easeOutQuart, easeInOutQuart,
-		easeOutExpo, easeInOutExpo, easeInBack, easeOutBack, easeInOutBack
+		easeInOutExpo, easeInBack, easeOutBack, easeInOutBack
 	}
 
 	public static Hashtable Hash(params object[] args)
@@ -117,23 +117,15 @@ public class iTween : MonoBehaviour
 		{
 			from = isLocal ? tr.localPosition : tr.position;
 			path = args["path"] as Vector3[];
-			if (path != null && !(args["movetopath"] is bool && !(bool)args["movetopath"]))
-			{
-				Vector3[] p = new Vector3[path.Length + 1];
-				p[0] = from;
-				path.CopyTo(p, 1);
-				path = p;
-			}
 			if (args["position"] is Vector3) to = (Vector3)args["position"];
 		}
 		else if (kind == "rotate")
 		{
-			Vector3 e = isLocal ? tr.localEulerAngles : tr.eulerAngles;
+			Vector3 e = tr.eulerAngles;
 			from = new Vector3(Wrap(e.x), Wrap(e.y), Wrap(e.z));
 			if (add)
 			{
-				Vector3 amount = args["amount"] is Vector3 ? (Vector3)args["amount"] : Vector3.zero;
-				to = from + amount + new Vector3(Number("x", 0), Number("y", 0), Number("z", 0));
+				to = from + new Vector3(Number("x", 0), Number("y", 0), 0);
 			}
 			else
 			{
@@ -150,7 +142,7 @@ public class iTween : MonoBehaviour
 		else if (kind == "color")
 		{
 			fromColor = GetComponent<Renderer>().material.color;
-			toColor = new Color(Number("r", fromColor.r), Number("g", fromColor.g), Number("b", fromColor.b), Number("a", fromColor.a));
+			toColor = new Color(Number("r", fromColor.r), Number("g", fromColor.g), Number("b", fromColor.b), fromColor.a);
 		}
 		else
 		{
@@ -184,11 +176,7 @@ public class iTween : MonoBehaviour
 			if (isLocal) tr.localPosition = v;
 			else tr.position = v;
 		}
-		else if (kind == "rotate")
-		{
-			if (isLocal) tr.localEulerAngles = v;
-			else tr.eulerAngles = v;
-		}
+		else if (kind == "rotate") tr.eulerAngles = v;
 		else if (kind == "scale") tr.localScale = v;
 		else if (kind == "color")
 		{
@@ -196,7 +184,7 @@ public class iTween : MonoBehaviour
 				fromColor.r + (toColor.r - fromColor.r) * e, fromColor.g + (toColor.g - fromColor.g) * e,
 				fromColor.b + (toColor.b - fromColor.b) * e, fromColor.a + (toColor.a - fromColor.a) * e);
 		}
-		else if (args["onupdate"] != null) Target("onupdatetarget").SendMessage(args["onupdate"].ToString(), v.x);
+		else if (args["onupdate"] != null) gameObject.SendMessage(args["onupdate"].ToString(), v.x);
 	}
 
 	// The point at fraction e of the path's length, through its points in order.

@@ -13,12 +13,10 @@ namespace Facebook
 public class FBResult
 {
 	public string Text { get; private set; }
-	public string Error { get; private set; }
 
-	public FBResult(string text, string error)
+	public FBResult(string text)
 	{
 		Text = text;
-		Error = error;
 	}
 }
 
@@ -29,11 +27,10 @@ public static class FB
 		get { return SPFacebook.Instance.IsLoggedIn; }
 	}
 
-	// The callback runs at once; signed out or an unknown query gives an error result (Text null).
+	// The callback runs at once; signed out or an unknown query gives Text null.
 	public static void API(string query, Facebook.HttpMethod method, Action<FBResult> callback)
 	{
-		string text = Answer(query, SPFacebook.Instance.account);
-		callback(new FBResult(text, text == null ? "unsupported query: " + query : null));
+		callback(new FBResult(Answer(query, SPFacebook.Instance.account)));
 	}
 
 	// Field order matters: the game reads some fields by position (JSONObject.list).

@@ -10,7 +10,6 @@ namespace UnityEngine {
 			return h;
 		}
 
-		public void SetTrigger(string name) { SetTrigger(StringToHash(name)); }
 		public void SetTrigger(int id) {
 			if (!gameObject.activeInHierarchy) return;
 			foreach (var e in Host.clipEvents)

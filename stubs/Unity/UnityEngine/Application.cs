@@ -40,7 +40,6 @@ namespace UnityEngine {
 		public byte[] bytes { get; } = new byte[0];
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 		public string error { get; }
-		public bool isDone { get { return true; } }
 
 		public WWW(string url) {
 			if (!url.Contains("://")) url = "http://" + url;

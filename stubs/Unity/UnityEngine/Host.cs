@@ -35,7 +35,7 @@ namespace UnityEngine {
 		internal static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 		static HashSet<KeyCode> keysPressed = new HashSet<KeyCode>();
 		static GameObject pressed;
-		static bool pressPending, releasePending, leavePending;
+		static bool pressPending, releasePending;
 
 		public static void LoadScene() {
 			loaded = true;
@@ -51,7 +51,6 @@ namespace UnityEngine {
 
 		public static void Press(GameObject target) { pressed = target; pressPending = true; }
 		public static void Release() { releasePending = true; }
-		public static void Leave() { leavePending = true; }
 		public static void PressKey(KeyCode k) { keysPressed.Add(k); }
 
 		public static void AddAnimationEvent(Animator animator, string trigger, string method, float delay) {
@@ -74,12 +73,11 @@ namespace UnityEngine {
 			keysPressed = new HashSet<KeyCode>();
 			GameObject target = pressed;
 			if (target != null && pressPending) Send(target, "OnMouseDown", null, false);
-			if (target != null && leavePending) Send(target, "OnMouseExit", null, false);
 			if (releasePending) {
 				mouseHeld = false;
 				if (target != null) Send(target, "OnMouseUp", null, false);
 			}
-			pressPending = releasePending = leavePending = false;
+			pressPending = releasePending = false;
 
 			foreach (var g in objects.ToArray())
 				foreach (var c in g.components.ToArray())
@@ -111,7 +109,7 @@ namespace UnityEngine {
 			toStart.Clear(); overlaps.Clear(); keysDown.Clear(); keysPressed.Clear(); log.Clear(); played.Clear();
 			Resources.loaded.Clear();
 			PlayerPrefs.values = null;
-			loaded = quit = mouseDown = mouseHeld = pressPending = releasePending = leavePending = false;
+			loaded = quit = mouseDown = mouseHeld = pressPending = releasePending = false;
 			pressed = null;
 			frame = 0;
 			now = 0;
@@ -193,7 +191,6 @@ namespace UnityEngine {
 				Type p = ps[0].ParameterType;
 				object a = hasArg ? value : null;
 				if (a == null && p.IsValueType) a = Activator.CreateInstance(p);
-				else if (a != null && !p.IsInstanceOfType(a) && a is IConvertible) a = Convert.ChangeType(a, p);
 				args[0] = a;
 			}
 			try {
@@ -244,14 +241,14 @@ namespace UnityEngine {
 
 		// Instantiate: copies the object, its children and their components; references inside the copied
 		// hierarchy point at the copies. The copy is in the scene and wakes at once.
-		internal static Object Copy(Object original, Vector3? position, Quaternion? rotation) {
+		internal static Object Copy(Object original, Vector3 position, Quaternion rotation) {
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
-			GameObject src = original as GameObject ?? ((Component)original).gameObject;
+			GameObject src = (GameObject)original;
 			var map = new Dictionary<Object, Object>();
 			GameObject copy = CopyTree(src, null, map);
 			foreach (var k in map.Values.OfType<Component>().ToList()) Remap(k, map);
-			copy.transform.localPosition = position ?? src.transform.position;
-			copy.transform.localEulerAngles = rotation.HasValue ? rotation.Value.eulerAngles : src.transform.eulerAngles;
+			copy.transform.localPosition = position;
+			copy.transform.localEulerAngles = rotation.eulerAngles;
 			copy.name = src.name + "(Clone)";
 			Wake(copy);
 			return map[original];

@@ -1,4 +1,4 @@
-// Stand-in for the engine's input, fed by the host each frame (Host.Press, Release, Leave, PressKey, mouseDeltaY): a plain replacement so the game's scripts run; not the engine.
+// Stand-in for the engine's input, fed by the host each frame (Host.Press, Release, PressKey, mouseDeltaY): a plain replacement so the game's scripts run; not the engine.
 namespace UnityEngine {
 
 	public static class Input {

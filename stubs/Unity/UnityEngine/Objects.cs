@@ -11,7 +11,6 @@ namespace UnityEngine {
 		internal bool destroyed;
 		public virtual string name { get; set; } = "";
 
-		public static Object Instantiate(Object original) { return Host.Copy(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Host.Copy(original, position, rotation); }
 		public static void Destroy(Object obj) { if (obj != null) Host.doomed.Add(obj); }
 
@@ -36,7 +35,6 @@ namespace UnityEngine {
 		public Transform transform { get; internal set; }
 		public GameObject gameObject { get { return this; } }
 
-		public GameObject() : this("New Game Object") {}
 		public GameObject(string name) {
 			this.name = name;
 			transform = new Transform { gameObject = this };
@@ -96,7 +94,7 @@ namespace UnityEngine {
 	public class Component : Object {
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+		public string tag { get { return gameObject.tag; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
@@ -163,7 +161,7 @@ namespace UnityEngine {
 			object y = routine.Current;
 			frame = Host.frame + 1;
 			time = y is WaitForSeconds w ? Host.now + w.seconds : 0;
-			wait = y is Coroutine c ? c : y is IEnumerator e2 ? owner.StartCoroutine(e2) : null;
+			wait = y as Coroutine;
 		}
 	}
 }

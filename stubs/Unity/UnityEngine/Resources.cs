@@ -19,10 +19,9 @@ namespace UnityEngine {
 		public static Object Load(string path) {
 			if (loaded.TryGetValue(path, out Object o)) return o;
 			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path), name = Path.GetFileName(path);
-			if (File.Exists(file + ".png") || File.Exists(file + ".jpg")) o = new Texture2D(0, 0) { name = name };
+			if (File.Exists(file + ".png")) o = new Texture2D(0, 0) { name = name };
 			else if (File.Exists(file + ".mat")) o = new Material { name = name };
 			else if (File.Exists(file + ".xml")) o = new TextAsset(File.ReadAllText(file + ".xml")) { name = name };
-			else if (File.Exists(file + ".txt")) o = new TextAsset(File.ReadAllText(file + ".txt")) { name = name };
 			if (o != null) loaded[path] = o;
 			return o;
 		}

@@ -21,22 +21,18 @@ namespace UnityEngine {
 			get { return parentT == null ? localEulerAngles : parentT.eulerAngles + localEulerAngles; }
 			set { localEulerAngles = parentT == null ? value : value - parentT.eulerAngles; }
 		}
-		public Quaternion rotation {
-			get { return Quaternion.Euler(eulerAngles); }
-			set { eulerAngles = value.eulerAngles; }
-		}
 
 		public Transform parent { get { return parentT; } set { SetParent(value); } }
 
-		public void SetParent(Transform p, bool worldPositionStays = true) {
+		public void SetParent(Transform p) {
 			Vector3 pos = position, rot = eulerAngles;
 			if (parentT != null) parentT.children.Remove(this);
 			parentT = p;
 			if (p != null) p.children.Add(this);
-			if (worldPositionStays) { position = pos; eulerAngles = rot; }
+			position = pos;
+			eulerAngles = rot;
 		}
 
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 
 		public Transform Find(string path) {
