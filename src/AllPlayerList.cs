@@ -143,13 +143,13 @@ public class AllPlayerList : MonoBehaviour {
     /// <returns>_ val</returns>
     public static string DecodeHtmltoUtf8(string value)
     {
-        value = value.Replace("&#246", "ö");
-        value = value.Replace("&#214", "Ö");
-        value = value.Replace("&#231", "ç");
-        value = value.Replace("&#199", "Ç");
-        value = value.Replace("&#252", "ü");
-        value = value.Replace("&#220", "Ü");
-        value = value.Replace(";", "");
+        value = value.Replace("&#246;", "ö");
+        value = value.Replace("&#214;", "Ö");
+        value = value.Replace("&#231;", "ç");
+        value = value.Replace("&#199;", "Ç");
+        value = value.Replace("&#252;", "ü");
+        value = value.Replace("&#220;", "Ü");
+        value = System.Net.WebUtility.HtmlDecode(value);
         return value;
     }
 
@@ -206,6 +206,7 @@ public class AllPlayerList : MonoBehaviour {
         yield return request;
 
         string [] array = Regex.Split(request.text, "<div>");
+        if (array.Length < 2) yield break;
         array = Regex.Split(array[1], "</div>");
         var globalJson = new JSONObject(array[0]);
 

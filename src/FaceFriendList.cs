@@ -113,16 +113,16 @@ public class FaceFriendList : MonoBehaviour
 			AnimObj(this.gameObject,  this.transform.localPosition + new Vector3(7f, 0, 0), "go", 1.1f * _v, _d, false);
 		}
 
-		// Walks ListScore.friendBoxs, not faceFriends, and moves only active boxes. Index 3
-		// carries the "go" callback, so MenuStateIsEntry runs only if box 3 is active. Boxes from
-		// index 6 move instantly.
+		// Walks ListScore.friendBoxs, not faceFriends, and moves only active boxes. The first
+		// active box carries the "go" callback, so MenuStateIsEntry runs whenever a box moves.
+		// Boxes from index 6 move instantly.
 		for(int i = 0; i < ListScore.friendBoxs.Count; i++)
 		{
 			if (ListScore.friendBoxs[i].GetComponent<FbFriendBox>().active)
 			{
 				if (i < 6)
 				{
-					if (i == 3)
+					if (deger == 0)
 						AnimObj(ListScore.friendBoxs[i], ListScore.friendBoxs[i].transform.localPosition + new Vector3(7f, 0, 0), "go", 0.8f * _v, _d, true);
 					else
 						AnimObj(ListScore.friendBoxs[i], ListScore.friendBoxs[i].transform.localPosition + new Vector3(7f, 0, 0), "go", 0.8f * _v, _d, false);

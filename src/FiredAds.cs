@@ -35,7 +35,7 @@ public class FiredAds : MonoBehaviour {
 		TimeSpan timeRemaining = nextTime.Subtract (now); // Count remaining time.  
 		
 		// Show video every minute
-		if(timeRemaining.Seconds <= 0) 
+		if(timeRemaining.TotalSeconds <= 0) 
 		{				// show ads 
 				if (Advertisement.isInitialized && Advertisement.IsReady())
 				{

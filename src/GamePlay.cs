@@ -355,7 +355,7 @@ public class GamePlay : MonoBehaviour
 		yield return new WaitForSeconds(time);
 		var _both = UnityEngine.Random.Range(0,3);
 		customerMat.mainTexture = customerTextures[_both];
-		yield return StartCoroutine(CustomerMove(currentCustomer));
+		StartCoroutine(CustomerMove(currentCustomer));
 	}
 
 	//Ready&GO
@@ -439,8 +439,8 @@ public class GamePlay : MonoBehaviour
 	{
 		if(currentFace >= 2 && currentFace <= 4) {
 			if(UnityEngine.Random.Range(0,100) < 30) {
-				ChangeMouthTexture(currentFace);
 				currentFace = UnityEngine.Random.Range(2,5);
+				ChangeMouthTexture(currentFace);
 			}
 		}else{
 			currentFace = UnityEngine.Random.Range(2,5);

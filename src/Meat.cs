@@ -106,7 +106,7 @@ public class Meat : MonoBehaviour {
 		   sliceBoard.GetComponent<MeshRenderer>().materials[2].mainTextureScale = new Vector2(0.1f,1);
 		   Transform[] _childPrefabs = gameObject.GetComponentsInChildren<Transform>() as Transform[];
 		   foreach(Transform _child in _childPrefabs){
-		   	if(_child.gameObject.name != "a" || _child.gameObject.name != "slice-board" ){
+		   	if(_child.gameObject.name != "a" && _child.gameObject.name != "slice-board" ){
 		       _child.localScale = new Vector3(1,1,1);
 		        }
 		     }

@@ -94,6 +94,7 @@ public class Share : MonoBehaviour
 		screenTexture.Apply();
 	    //Save the Texture2D as a PNG in the local sandbox.
 	    byte[] dataToSave = screenTexture.EncodeToPNG();
+		Destroy(screenTexture);
 		string destination = System.IO.Path.Combine(Application.persistentDataPath, DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");
 				
 		Debug.Log (destination);
@@ -112,7 +113,7 @@ public class Share : MonoBehaviour
 	        AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse", "file://" + destination);
 	
 	        intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
-	        intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+	        intentObject.Call<AndroidJavaObject>("setType", "image/png");
 	
 	        AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 	        AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");

@@ -257,7 +257,7 @@ public class fb : MonoBehaviour
 			myId = userId;
 			myScore = (int)PlayerPrefs.GetInt("BestScore");
 			myProfileImageUrl = userPhoto;
-			string setMeRequestUrl = "http://www.scores-host.example/fired/service.aspx?un="+ firstName+"&ui="+userId+"&sc="+myScore.ToString()+"&up="+userPhoto;
+			string setMeRequestUrl = "http://www.scores-host.example/fired/service.aspx?un="+ System.Uri.EscapeDataString(firstName)+"&ui="+System.Uri.EscapeDataString(userId)+"&sc="+myScore.ToString()+"&up="+System.Uri.EscapeDataString(userPhoto);
 			Debug.Log("===>> My info ==>> "+ firstName + " / " + userId + " / " + myScore + " / " + userPhoto);
 			
 			Friend me = new Friend(userId,firstName,myScore, true ,userPhoto);
@@ -267,7 +267,7 @@ public class fb : MonoBehaviour
 		
 		StartCoroutine(GetUsersScoreById(fbFriends));
 		ListAllUserByScore();
-		StartCoroutine(allPlayerList.LoadGlobalPlayerList(myId));
+		if( _who == "me") StartCoroutine(allPlayerList.LoadGlobalPlayerList(myId));
 	}
 
 	private IEnumerator GetUsersScoreById (List<Friend> friends)
@@ -301,6 +301,7 @@ public class fb : MonoBehaviour
 		yield return request;
 		
 		string[] parts = System.Text.RegularExpressions.Regex.Split( request.text, "<div>");
+		if (parts.Length < 2) yield break;
 		parts = System.Text.RegularExpressions.Regex.Split( parts[1], "</div>");
 		parts[0] = parts[0].Replace(" ", string.Empty).Replace("\n", string.Empty);
 	}

@@ -129,7 +129,7 @@ public class info : MonoBehaviour
     public void go(float _v = 1, float _d = 0)
     {
         bubble.transform.parent = bubleParentGameObject.transform;
-        iTween.MoveTo(bubble, iTween.Hash("position", bubble.GetComponent<getStartPos>().startPos, "islocal", true, "time", 0.6f * _v, "delay", _d + (0.4f * _v), "easetype", "easeOutQuard"));
+        iTween.MoveTo(bubble, iTween.Hash("position", bubble.GetComponent<getStartPos>().startPos, "islocal", true, "time", 0.6f * _v, "delay", _d + (0.4f * _v), "easetype", "easeOutQuad"));
         iTween.MoveTo(texts, iTween.Hash("position", texts.GetComponent<getStartPos>().startPos, "islocal", true, "time", 0.6f * _v, "delay", _d + (0f * _v), "easetype", "easeInBack"));
     }
 }

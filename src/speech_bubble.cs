@@ -38,10 +38,9 @@ public class speech_bubble : MonoBehaviour {
 		// 2.8 s is the 0.8 s grow plus 2 s on display before counting.
 		yield return new WaitForSeconds(2.8f*_timeScale);
 		
-		// These tweens always last 2 s regardless of _timeScale, while the waits scale. At
-		// _timeScale 0.5 the wait below is 1 s while counting runs 2 s.
-		iTween.ValueTo(this.gameObject, iTween.Hash("from", PlayerPrefs.GetInt("myGold"), "to", (PlayerPrefs.GetInt("myGold")+20), "time", 2, "onupdate", "GoldTextUpdate"));
-		iTween.ValueTo(this.gameObject, iTween.Hash("from", 20, "to", 0, "time", 2, "onupdate", "EarnedGoldTextUpdate"));
+		// The count lasts 2 s times _timeScale, as the wait below.
+		iTween.ValueTo(this.gameObject, iTween.Hash("from", PlayerPrefs.GetInt("myGold"), "to", (PlayerPrefs.GetInt("myGold")+20), "time", 2*_timeScale, "onupdate", "GoldTextUpdate"));
+		iTween.ValueTo(this.gameObject, iTween.Hash("from", 20, "to", 0, "time", 2*_timeScale, "onupdate", "EarnedGoldTextUpdate"));
 		// Saved at once with the full 20, so the stored total does not depend on the count
 		// finishing.
 		PlayerPrefs.SetInt("myGold", PlayerPrefs.GetInt("myGold")+20);

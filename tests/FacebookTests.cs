@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -16,6 +18,21 @@ public class FacebookTests : GameTest
 	static string Box(int i, string field = "nameText")
 	{
 		return ListScore.friendBoxs[i].transform.Find(field).GetComponent<TextMesh>().text;
+	}
+
+	// Launches and logs in as Deniz (100001) with this picture and these friends, through an account file.
+	void LoginAs(string picture, params string[] friends)
+	{
+		string file = Path.Combine(Host.dataPath, "account.json");
+		File.WriteAllText(file, "{\"first_name\":\"Deniz\",\"id\":\"100001\",\"picture\":\"" + picture + "\",\"friends\":[" + string.Join(",", friends) + "]}");
+		string old = Environment.GetEnvironmentVariable("FACEBOOK_ACCOUNT");
+		Environment.SetEnvironmentVariable("FACEBOOK_ACCOUNT", file);
+		try
+		{
+			Launch();
+			Play(FacebookButton, "wait 3");
+		}
+		finally { Environment.SetEnvironmentVariable("FACEBOOK_ACCOUNT", old); }
 	}
 
 	[Fact]
@@ -36,6 +53,35 @@ public class FacebookTests : GameTest
 		Assert.Equal("Entry", GamePlay.menuStatus);
 	}
 
+	// A picture address with its own query reaches the score server whole.
+	[Fact]
+	public void LoginSendsThePictureAddressWhole()
+	{
+		LoginAs("http://pictures.example/100001.jpg?height=50&width=50");
+		Assert.Equal("http://pictures.example/100001.jpg?height=50&width=50", server.scores["100001"].Picture);
+	}
+
+	// With the score service down the login still ends, and no answer is read as a list.
+	[Fact]
+	public void LoginWithTheScoreServiceDownLogsInWithNoList()
+	{
+		var closed = new TcpListener(IPAddress.Loopback, 0);
+		closed.Start();
+		int port = ((IPEndPoint)closed.LocalEndpoint).Port;
+		closed.Stop();
+		string proxy = Environment.GetEnvironmentVariable("http_proxy");
+		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
+		try
+		{
+			Launch();
+			Play(FacebookButton, "wait 3");
+		}
+		finally { Environment.SetEnvironmentVariable("http_proxy", proxy); }
+		Assert.Equal(180, Scene.Find("Entry/BTN_Facebook").localEulerAngles.x, 1);
+		Assert.Empty(AllPlayerList.globalPlayers);
+		Assert.DoesNotContain(Host.log, line => line.Contains("Exception"));
+	}
+
 	[Fact]
 	public void FriendsRankingSortsScrollsAndGoesBack()
 	{
@@ -53,6 +99,19 @@ public class FacebookTests : GameTest
 		Assert.True(Scene.Find("GUI/FriendList").localPosition.y > 1);
 		Play("click " + List + "Back/BTNH_Back", "wait 3");
 		Assert.Equal("Entry", GamePlay.menuStatus);
+	}
+
+	// Fewer than four boxes: going back still marks every box as no longer shown.
+	[Fact]
+	public void RankingOfTwoGoesBackWithNoBoxLeftActive()
+	{
+		LoginAs("", "{\"first_name\":\"Ayşe\",\"id\":\"100003\",\"picture\":\"\"}");
+		Play(FacebookButton, "wait 3");
+		Assert.Equal("ListFacebookFriend", GamePlay.menuStatus);
+		Assert.Equal(2, ListScore.friendBoxs.Count(b => b.GetComponent<FbFriendBox>().active));
+		Play("click " + List + "Back/BTNH_Back", "wait 3");
+		Assert.Equal("Entry", GamePlay.menuStatus);
+		Assert.DoesNotContain(ListScore.friendBoxs, b => b.GetComponent<FbFriendBox>().active);
 	}
 
 	[Fact]
@@ -84,19 +143,11 @@ public class FacebookTests : GameTest
 	[Fact]
 	public void RankingOrdersByScoreAndAddsBoxesBelow()
 	{
-		string file = Path.Combine(Host.dataPath, "account.json");
 		var friends = Enumerable.Range(1, 6).Select(i => "{\"first_name\":\"Friend" + i + "Long\",\"id\":\"20" + i + "\",\"picture\":\"\"}");
-		File.WriteAllText(file, "{\"first_name\":\"Deniz\",\"id\":\"100001\",\"picture\":\"\",\"friends\":[" + string.Join(",", friends) + "]}");
 		for (int i = 1; i <= 6; i++) Seed("20" + i, "", i * 10);
 		PlayerPrefs.SetInt("BestScore", 35);
-		string old = Environment.GetEnvironmentVariable("FACEBOOK_ACCOUNT");
-		Environment.SetEnvironmentVariable("FACEBOOK_ACCOUNT", file);
-		try
-		{
-			Launch();
-			Play(FacebookButton, "wait 3", FacebookButton, "wait 3");
-		}
-		finally { Environment.SetEnvironmentVariable("FACEBOOK_ACCOUNT", old); }
+		LoginAs("", friends.ToArray());
+		Play(FacebookButton, "wait 3");
 		string[] names = { "Friend6..", "Friend5..", "Friend4..", "Deniz", "Friend3..", "Friend2..", "Friend1.." };
 		Assert.Equal(7, ListScore.friendBoxs.Count);
 		for (int i = 0; i < 7; i++)
