@@ -530,7 +530,7 @@ public class GamePlay : MonoBehaviour
 
 	private GameSound _gameSound{get{return GameObject.Find("SOUNDS").GetComponent<GameSound>();}}
 
-	private static string QueryValue(object value) // sorgu parametresinin URL kodlamasi
+	public static string QueryValue(object value) // sorgu parametresinin URL kodlamasi
 	{
 		return value == null ? string.Empty : Uri.EscapeDataString(value.ToString());
 	}

@@ -257,7 +257,7 @@ public class fb : MonoBehaviour
 			myId = userId;
 			myScore = (int)PlayerPrefs.GetInt("BestScore");
 			myProfileImageUrl = userPhoto;
-			string setMeRequestUrl = "http://www.scores-host.example/fired/service.aspx?un="+ System.Uri.EscapeDataString(firstName)+"&ui="+System.Uri.EscapeDataString(userId)+"&sc="+myScore.ToString()+"&up="+System.Uri.EscapeDataString(userPhoto);
+			string setMeRequestUrl = "http://www.scores-host.example/fired/service.aspx?un="+ GamePlay.QueryValue(firstName)+"&ui="+GamePlay.QueryValue(userId)+"&sc="+myScore.ToString()+"&up="+GamePlay.QueryValue(userPhoto);
 			Debug.Log("===>> My info ==>> "+ firstName + " / " + userId + " / " + myScore + " / " + userPhoto);
 			
 			Friend me = new Friend(userId,firstName,myScore, true ,userPhoto);

@@ -25,14 +25,20 @@ public class FacebookTests : GameTest
 	{
 		string file = Path.Combine(Host.dataPath, "account.json");
 		File.WriteAllText(file, "{\"first_name\":\"Deniz\",\"id\":\"100001\",\"picture\":\"" + picture + "\",\"friends\":[" + string.Join(",", friends) + "]}");
-		string old = Environment.GetEnvironmentVariable("FACEBOOK_ACCOUNT");
-		Environment.SetEnvironmentVariable("FACEBOOK_ACCOUNT", file);
+		LoginWith("FACEBOOK_ACCOUNT", file);
+	}
+
+	// Launches and logs in with the setting at this value, then puts it back.
+	void LoginWith(string setting, string value)
+	{
+		string old = Environment.GetEnvironmentVariable(setting);
+		Environment.SetEnvironmentVariable(setting, value);
 		try
 		{
 			Launch();
 			Play(FacebookButton, "wait 3");
 		}
-		finally { Environment.SetEnvironmentVariable("FACEBOOK_ACCOUNT", old); }
+		finally { Environment.SetEnvironmentVariable(setting, old); }
 	}
 
 	[Fact]
@@ -69,14 +75,7 @@ public class FacebookTests : GameTest
 		closed.Start();
 		int port = ((IPEndPoint)closed.LocalEndpoint).Port;
 		closed.Stop();
-		string proxy = Environment.GetEnvironmentVariable("http_proxy");
-		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
-		try
-		{
-			Launch();
-			Play(FacebookButton, "wait 3");
-		}
-		finally { Environment.SetEnvironmentVariable("http_proxy", proxy); }
+		LoginWith("http_proxy", "http://127.0.0.1:" + port);
 		Assert.Equal(180, Scene.Find("Entry/BTN_Facebook").localEulerAngles.x, 1);
 		Assert.Empty(AllPlayerList.globalPlayers);
 		Assert.DoesNotContain(Host.log, line => line.Contains("Exception"));
