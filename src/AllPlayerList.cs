@@ -65,14 +65,14 @@ public class AllPlayerList : MonoBehaviour {
         // "come" animation for every global player box
         for (int i = 0; i < globalPlayers.Count; i++ )
         {
-            Friend fe = globalPlayers[i];
+            Friend player = globalPlayers[i];
             if (i == globalPlayers.Count - 1)
             {
-                fe._friendBox.Come(_v, _d, true, "GlobalFriendList");
+                player._friendBox.Come(_v, _d, true, "GlobalFriendList");
             }
             else
             {
-                fe._friendBox.Come(_v, _d, false);
+                player._friendBox.Come(_v, _d, false);
             }
         }
         backButtonFirstPos = backButton.transform.localPosition;
@@ -101,14 +101,14 @@ public class AllPlayerList : MonoBehaviour {
 
         for (int i = 0; i < globalPlayers.Count; i++)
         {
-            Friend fe = globalPlayers[i];
+            Friend player = globalPlayers[i];
             if (i == globalPlayers.Count - 1 )
             {
-                fe._friendBox.Go(_v, _d, true, "ListFacebookFriend");
+                player._friendBox.Go(_v, _d, true, "ListFacebookFriend");
             }
             else
             {
-                fe._friendBox.Go(_v, _d, false);
+                player._friendBox.Go(_v, _d, false);
             }
         }
 
@@ -170,24 +170,24 @@ public class AllPlayerList : MonoBehaviour {
     /// <param name="_t">_t for time</param>
     /// <param name="_d">_d for delay</param>
     /// <param name="onComplete">_oncompate false/true</param>
-    void AnimObj(GameObject _obj, Vector3 _pos, string _easetype = "", float _t = 0.8f, float _d = 0, bool onComplete = false)
+    void AnimObj(GameObject _obj, Vector3 _pos, string _direction = "", float _t = 0.8f, float _d = 0, bool onComplete = false)
     {
         if (onComplete == true)
         {
-            if (_easetype == "come")
+            if (_direction == "come")
             {
                 iTween.MoveTo(_obj, iTween.Hash("position", _pos, "time", _t, "delay", _d, "islocal", true, "easetype", "easeOutQuart", "onCompleteTarget", gameObject, "onComplete", "MenuStateIsFacebookListFriend"));
             }
-            else if (_easetype == "go")
+            else if (_direction == "go")
             {
                 iTween.MoveTo(_obj, iTween.Hash("position", _pos, "time", _t, "delay", _d, "islocal", true, "easetype", "easeInQuart", "onCompleteTarget", gameObject, "onComplete", "MenuStateIsEntry"));
             }
         }
-        else if (_easetype == "come")
+        else if (_direction == "come")
         {
             iTween.MoveTo(_obj, iTween.Hash("position", _pos, "time", _t, "delay", _d, "islocal", true, "easetype", "easeOutQuart"));
         }
-        else if (_easetype == "go")
+        else if (_direction == "go")
         {
             iTween.MoveTo(_obj, iTween.Hash("position", _pos, "time", _t, "delay", _d, "islocal", true, "easetype", "easeInQuart"));
         }
@@ -212,19 +212,19 @@ public class AllPlayerList : MonoBehaviour {
 
         foreach (JSONObject user in globalJson.list)
         {
-            Friend fe = new Friend();
-            fe.userScore = int.Parse(user.GetField("Score").ToString().Replace("\"",string.Empty)); 
-            fe.isMe = bool.Parse(user.GetField("IsMe").ToString().Replace("\"",string.Empty));
-            fe.userId = user.GetField("UserId").ToString().Replace("\"", string.Empty);
-            fe.userName = user.GetField("UserName").ToString().Replace("\"",string.Empty);
-            fe.userName = DecodeHtmltoUtf8(fe.userName);
-            fe.userIndex = int.Parse(user.GetField("Index").ToString().Replace("\"", string.Empty));
+            Friend player = new Friend();
+            player.userScore = int.Parse(user.GetField("Score").ToString().Replace("\"",string.Empty)); 
+            player.isMe = bool.Parse(user.GetField("IsMe").ToString().Replace("\"",string.Empty));
+            player.userId = user.GetField("UserId").ToString().Replace("\"", string.Empty);
+            player.userName = user.GetField("UserName").ToString().Replace("\"",string.Empty);
+            player.userName = DecodeHtmltoUtf8(player.userName);
+            player.userIndex = int.Parse(user.GetField("Index").ToString().Replace("\"", string.Empty));
             Friend currentFriend = new Friend();
-            currentFriend = globalPlayers.Where(a => a.userId == fe.userId).FirstOrDefault();
-            if (currentFriend == null && fe.userId != string.Empty)
+            currentFriend = globalPlayers.Where(a => a.userId == player.userId).FirstOrDefault();
+            if (currentFriend == null && player.userId != string.Empty)
             {
-                globalPlayers.Add(fe);
-                FB.API("/" + fe.userId + "?fields=picture", Facebook.HttpMethod.GET, ReadUserJsonData);
+                globalPlayers.Add(player);
+                FB.API("/" + player.userId + "?fields=picture", Facebook.HttpMethod.GET, ReadUserJsonData);
             }
         }
      }
@@ -236,16 +236,16 @@ public class AllPlayerList : MonoBehaviour {
     private void ReadUserJsonData(FBResult _data)
     {
         string _url;
-        var Globalpackage = new JSONObject(_data.Text);
-        _url = Globalpackage.list[0].list[0].list[1].ToString().Replace("\"", string.Empty).Replace("\\", string.Empty);
-        var id = Globalpackage.list[1].ToString().Replace("\"", string.Empty);
+        var json = new JSONObject(_data.Text);
+        _url = json.list[0].list[0].list[1].ToString().Replace("\"", string.Empty).Replace("\\", string.Empty);
+        var id = json.list[1].ToString().Replace("\"", string.Empty);
         Friend currentFriend = globalPlayers.Where(a => a.userId == id).FirstOrDefault();
 
         if(currentFriend != null){
             currentFriend.userProfileImageUrl = _url;
             print("Global Friend : " + currentFriend.userName + " : " + currentFriend.userProfileImageUrl + " : " + currentFriend.userIndex);
             currentFriend.SetFriendBox(globalFriendBoxs[currentFriend.userIndex - 1].GetComponent<FbFriendBox>());
-            currentFriend._friendBox.SetBoxVarriables(currentFriend, currentFriend.userName, currentFriend.userScore.ToString(), currentFriend.userIndex.ToString());
+            currentFriend._friendBox.SetBoxVariables(currentFriend, currentFriend.userName, currentFriend.userScore.ToString(), currentFriend.userIndex.ToString());
         }
      }
 

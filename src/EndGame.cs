@@ -235,7 +235,7 @@ public class EndGame : MonoBehaviour
 		
 		yield return new WaitForSeconds(1.3f);
 		
-		_gamePlay.StartButtonMethot ();									// clear old objects
+		_gamePlay.StartButtonMethod ();									// clear old objects
 	}
 	
 	/// <summary>
@@ -260,14 +260,14 @@ public class EndGame : MonoBehaviour
 		speech_bubble.transform.localPosition = gameOverPos;
 		
 		ScaleObject(new Vector3(0.7f, 0.7f, 0.7f), spechhh, "backout", 0.8f, 0);
-		Hashtable temp = new Hashtable();
+		Hashtable moveUp = new Hashtable();
 		
-		temp.Add(Vars.Tween.position, new Vector3(gameOverPos.x, -0.5f, gameOverPos.z));
-		temp.Add(Vars.Tween.time, 0.2f);
-		temp.Add(Vars.Tween.islocal, true);
-		temp.Add(Vars.Tween.easetype, iTween.EaseType.easeOutBack);
+		moveUp.Add(Vars.Tween.position, new Vector3(gameOverPos.x, -0.5f, gameOverPos.z));
+		moveUp.Add(Vars.Tween.time, 0.2f);
+		moveUp.Add(Vars.Tween.islocal, true);
+		moveUp.Add(Vars.Tween.easetype, iTween.EaseType.easeOutBack);
 		
-		iTween.MoveTo(speech_bubble, temp);
+		iTween.MoveTo(speech_bubble, moveUp);
 		yield return new WaitForSeconds(1f);	
 		
 		_slideMenu.come(1);			

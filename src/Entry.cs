@@ -12,13 +12,13 @@ public class Entry : MonoBehaviour
     GameObject settings_Button;
     GameObject gift_Button;
     GameObject slide_Menu;
-    GameObject goldsArray;
+    GameObject golds;
     GameObject settings;
     GameObject endGame;
 
     public GameObject firedTextinBubble;
     public GameObject totalGold, earnededGold;
-    GameObject goldText, recordText, firedText;
+    GameObject goldText, earnedGoldText, firedText;
 
     GamePlay _gamePlay
     {
@@ -41,7 +41,7 @@ public class Entry : MonoBehaviour
     void Start()
 
     {
-        goldsArray = transform.gameObject.transform.Find("GOLDS").gameObject;
+        golds = transform.gameObject.transform.Find("GOLDS").gameObject;
         gold_Box = transform.gameObject.transform.Find("BTN_Gold Box").gameObject;
         speech_Bubble = transform.gameObject.transform.Find("speech-bubble").gameObject;
         play_Button = transform.gameObject.transform.Find("BTN_Play").gameObject;
@@ -51,7 +51,7 @@ public class Entry : MonoBehaviour
         settings_Button = transform.gameObject.transform.Find("BTN_Settings").gameObject;
         gift_Button = transform.gameObject.transform.Find("BTN_Gift").gameObject;
         goldText = speech_Bubble.transform.GetChild(0).transform.Find("GoldText").gameObject;
-        recordText = speech_Bubble.transform.GetChild(0).transform.Find("EarnedGoldText").gameObject;
+        earnedGoldText = speech_Bubble.transform.GetChild(0).transform.Find("EarnedGoldText").gameObject;
         firedText = speech_Bubble.transform.GetChild(0).transform.Find("fired_text_plane").gameObject;
         settings = GameObject.Find("Settings");
         endGame = GameObject.Find("EndGame");
@@ -162,7 +162,7 @@ public class Entry : MonoBehaviour
             _gameSound.Invoke("SlideMenuSound", 0.6f * _v + _d);
         }
         PlayMenuAnims("out", gold_Box, 0.0f * _v, _d, false);
-        PlayMenuAnims("out", goldsArray, 0.0f * _v, _d, false);
+        PlayMenuAnims("out", golds, 0.0f * _v, _d, false);
         PlayMenuAnims("out", speech_Bubble, 1.6f * _v, 0.1f * _v + _d, false);
         PlayMenuAnims("out", play_Button, 1.4f * _v, _d, false);
         PlayMenuAnims("out", char_Button, 1.2f * _v, 0.25f * _v + _d, false);
@@ -177,9 +177,9 @@ public class Entry : MonoBehaviour
         GamePlay.menuStatus = "DontTouch";
         firedText.SetActive(true);
         goldText.SetActive(false);
-        recordText.SetActive(false);
+        earnedGoldText.SetActive(false);
         PlayMenuAnims("in", gold_Box, 0.0f * _v, _d, false);
-        PlayMenuAnims("in", goldsArray, 0.0f * _v, _d, false);
+        PlayMenuAnims("in", golds, 0.0f * _v, _d, false);
         PlayMenuAnims("in", speech_Bubble, 1.6f * _v, 0.1f * _v + _d, true);
         PlayMenuAnims("in", play_Button, 1.4f * _v, _d, false);
         PlayMenuAnims("in", char_Button, 1.2f * _v, 0.25f * _v + _d, false);
@@ -194,9 +194,9 @@ public class Entry : MonoBehaviour
         GamePlay.menuStatus = "DontTouch";
         firedText.SetActive(true);
         goldText.SetActive(false);
-        recordText.SetActive(false);
+        earnedGoldText.SetActive(false);
         PlayMenuAnims("in", gold_Box, 0.0f * _v, _d, false);
-        PlayMenuAnims("in", goldsArray, 0.0f * _v, _d, false);
+        PlayMenuAnims("in", golds, 0.0f * _v, _d, false);
         PlayMenuAnims("infromRight", speech_Bubble, 1.6f * _v, 0.1f * _v + _d, true);
         PlayMenuAnims("in", play_Button, 1.4f * _v, _d, false);
         PlayMenuAnims("in", char_Button, 1.2f * _v, 0.25f * _v + _d, false);
@@ -211,9 +211,9 @@ public class Entry : MonoBehaviour
         GamePlay.menuStatus = "DontTouch";
         firedText.SetActive(true);
         goldText.SetActive(false);
-        recordText.SetActive(false);
+        earnedGoldText.SetActive(false);
         PlayMenuAnims("infromleft", gold_Box, 0.0f * _v, _d, false);
-        PlayMenuAnims("infromleft", goldsArray, 0.0f * _v, _d, false);
+        PlayMenuAnims("infromleft", golds, 0.0f * _v, _d, false);
         PlayMenuAnims("infromleft", speech_Bubble, 1.6f * _v, 0.1f * _v + _d, true);
         PlayMenuAnims("infromleft", play_Button, 1.4f * _v, _d, false);
         PlayMenuAnims("infromleft", char_Button, 1.2f * _v, 0.4f * _v + _d, false);
@@ -230,7 +230,7 @@ public class Entry : MonoBehaviour
             _gameSound.Invoke("SlideMenuSound", 0.6f * _v + _d);
         }
         PlayMenuAnims("out", gold_Box, 0.0f * _v, _d, false);
-        PlayMenuAnims("out", goldsArray, 0.0f * _v, _d, false);
+        PlayMenuAnims("out", golds, 0.0f * _v, _d, false);
         PlayMenuAnims("out", play_Button, 1.4f * _v, _d, false);
         PlayMenuAnims("out", char_Button, 1.2f * _v, 0.25f * _v + _d, false);
         PlayMenuAnims("out", settings_Button, 1.2f * _v, 0.4f * _v + _d, false);
@@ -249,9 +249,9 @@ public class Entry : MonoBehaviour
         }
         firedText.SetActive(true);
         goldText.SetActive(false);
-        recordText.SetActive(false);
+        earnedGoldText.SetActive(false);
         PlayMenuAnims("infromleft", gold_Box, 0.0f * _v, _d, false);
-        PlayMenuAnims("infromleft", goldsArray, 0.0f * _v, _d, false);
+        PlayMenuAnims("infromleft", golds, 0.0f * _v, _d, false);
         BubbleBack(3.0f, 0.0f);
         PlayMenuAnims("infromleft", play_Button, 1.4f * _v, _d, false);
         PlayMenuAnims("infromleft", char_Button, 1.2f * _v, 0.4f * _v + _d, false);

@@ -54,7 +54,7 @@ public class FaceFriendList : MonoBehaviour
 
 		Debug.Log("Facefriend Count : " + faceFriends.Count);
 
-		int deger = 0;
+		int boxCount = 0;
 		// Only the last friend box's tween sets "ListFacebookFriend". With an empty list nothing
 		// carries the callback, and the state stays "DontTouch".
 		GamePlay.menuStatus = "DontTouch";
@@ -76,16 +76,16 @@ public class FaceFriendList : MonoBehaviour
 				AnimObj(faceFriends[i]._friendBox.gameObject, faceFriends[i]._friendBox.gameObject.transform.localPosition + new Vector3(-7f, 0, 0), "come", 0.8f * _v, _d, true);
 			else
 				AnimObj(faceFriends[i]._friendBox.gameObject, faceFriends[i]._friendBox.gameObject.transform.localPosition + new Vector3(-7f, 0, 0), "come", 0.8f * _v, _d, false);
-			deger++;
+			boxCount++;
 		}
 
 		if (whichPart)
 		{
 			// merkezleme ayari
-			backButton.transform.localPosition = new Vector3(7f, (-0.78f) - 1.34f*(deger-1) - 1.66f, 0.45f);
+			backButton.transform.localPosition = new Vector3(7f, (-0.78f) - 1.34f*(boxCount-1) - 1.66f, 0.45f);
 			// With more than five rows the button moves with zero time and zero delay.
-			if (deger <= 5)
-				AnimObj(backButton, backButton.transform.localPosition - new Vector3(7f, 0, 0), "come", 0.8f * _v, Mathf.Abs(deger - AllPlayerList.globalPlayers.Count) * 0.01f * _v + _d, false);
+			if (boxCount <= 5)
+				AnimObj(backButton, backButton.transform.localPosition - new Vector3(7f, 0, 0), "come", 0.8f * _v, Mathf.Abs(boxCount - AllPlayerList.globalPlayers.Count) * 0.01f * _v + _d, false);
 			else
 				AnimObj(backButton, backButton.transform.localPosition - new Vector3(7f, 0, 0), "come", 0, 0, false);
 
@@ -103,7 +103,7 @@ public class FaceFriendList : MonoBehaviour
 	public void Go(float _v = 1, float _d = 0, bool whichPart = true)
 	{
 		ButtonBack();
-		int deger = 0;
+		int boxCount = 0;
 		GamePlay.menuStatus= "DontTouch";
 
 		if (whichPart)
@@ -122,14 +122,14 @@ public class FaceFriendList : MonoBehaviour
 			{
 				if (i < 6)
 				{
-					if (deger == 0)
+					if (boxCount == 0)
 						AnimObj(ListScore.friendBoxs[i], ListScore.friendBoxs[i].transform.localPosition + new Vector3(7f, 0, 0), "go", 0.8f * _v, _d, true);
 					else
 						AnimObj(ListScore.friendBoxs[i], ListScore.friendBoxs[i].transform.localPosition + new Vector3(7f, 0, 0), "go", 0.8f * _v, _d, false);
 				}
 				else
 					AnimObj(ListScore.friendBoxs[i], ListScore.friendBoxs[i].transform.localPosition + new Vector3(7f, 0, 0), "go", 0, 0, false);
-				deger++;
+				boxCount++;
 			}
 		}
 
@@ -142,19 +142,19 @@ public class FaceFriendList : MonoBehaviour
 	}
 	
 	// ** Coming Functions **
-	private void AnimObj(GameObject _obj, Vector3 _pos, string _easetype = "", float _t = 0.8f, float _d = 0, bool onComplete = false)
+	private void AnimObj(GameObject _obj, Vector3 _pos, string _direction = "", float _t = 0.8f, float _d = 0, bool onComplete = false)
 	{
 		// Any easetype other than "come" or "go" starts no tween. Only tweens with onComplete call
 		// back into this object.
 		if (onComplete)
 		{
-				if (_easetype == "come")	iTween.MoveTo(_obj, iTween.Hash("position",_pos, "time", _t, "delay", _d, "islocal", true, "easetype", "easeOutQuart", "onCompleteTarget", this.gameObject,"onComplete","MenuStateIsFacebookListFriend"));
-				else if(_easetype == "go") iTween.MoveTo(_obj, iTween.Hash("position", _pos, "time", _t, "delay", _d, "islocal", true, "easetype", "easeInQuart","onCompleteTarget", this.gameObject, "onComplete", "MenuStateIsEntry"));
+				if (_direction == "come")	iTween.MoveTo(_obj, iTween.Hash("position",_pos, "time", _t, "delay", _d, "islocal", true, "easetype", "easeOutQuart", "onCompleteTarget", this.gameObject,"onComplete","MenuStateIsFacebookListFriend"));
+				else if(_direction == "go") iTween.MoveTo(_obj, iTween.Hash("position", _pos, "time", _t, "delay", _d, "islocal", true, "easetype", "easeInQuart","onCompleteTarget", this.gameObject, "onComplete", "MenuStateIsEntry"));
 		}
 		else
 		{
-				if (_easetype == "come")	iTween.MoveTo(_obj, iTween.Hash("position",_pos, "time", _t, "delay", _d, "islocal", true, "easetype", "easeOutQuart"));
-				else if(_easetype == "go")	iTween.MoveTo(_obj, iTween.Hash("position", _pos, "time", _t, "delay", _d, "islocal", true, "easetype", "easeInQuart"));
+				if (_direction == "come")	iTween.MoveTo(_obj, iTween.Hash("position",_pos, "time", _t, "delay", _d, "islocal", true, "easetype", "easeOutQuart"));
+				else if(_direction == "go")	iTween.MoveTo(_obj, iTween.Hash("position", _pos, "time", _t, "delay", _d, "islocal", true, "easetype", "easeInQuart"));
 		}
 	}
 
@@ -175,11 +175,11 @@ public class FaceFriendList : MonoBehaviour
 	private void MenuStateIsEntry()
 	{
 		// Clears every active flag so the next Go moves no box until they are marked active again.
-		List<GameObject> _active = ListScore.friendBoxs.Where(a => a.GetComponent<FbFriendBox>().active == true).ToList();
+		List<GameObject> activeBoxes = ListScore.friendBoxs.Where(a => a.GetComponent<FbFriendBox>().active == true).ToList();
 
-		foreach (GameObject _a in _active)
+		foreach (GameObject box in activeBoxes)
 		{
-			_a.GetComponent<FbFriendBox>().active = false;
+			box.GetComponent<FbFriendBox>().active = false;
 		}
 	}
 

@@ -3,7 +3,7 @@ using System.Collections;
 
 public class FbFriendBox : MonoBehaviour {
 
-    private Friend _me;
+    private Friend _friend;
 
     private TextMesh nameText;
     private TextMesh scoreText;
@@ -11,7 +11,7 @@ public class FbFriendBox : MonoBehaviour {
     public MeshRenderer profilePic;
     public bool active;
 
-    private Material currentMat;
+    private Material defaultMat;
 
     public Texture defaultFriendPic;
 
@@ -28,7 +28,7 @@ public class FbFriendBox : MonoBehaviour {
         numberText = transform.Find("No").GetComponent<TextMesh>() as TextMesh;
         profilePic = transform.Find("profilPic").GetComponent<MeshRenderer>() as MeshRenderer;
         picBox = transform.Find("PicBox").gameObject;
-        currentMat = Resources.Load<Material>("Color Yellow") as Material;
+        defaultMat = Resources.Load<Material>("Color Yellow") as Material;
     }
 
     // Update is called once per frame
@@ -50,7 +50,7 @@ public class FbFriendBox : MonoBehaviour {
         }
     }
 
-    public void Come(float _v = 1, float _d=0, bool lastAnim = false , string statu = "")
+    public void Come(float _v = 1, float _d=0, bool lastAnim = false , string status = "")
     {
         if (!lastAnim)
         {
@@ -58,18 +58,18 @@ public class FbFriendBox : MonoBehaviour {
         }
         else
         {
-            iTween.MoveTo(this.gameObject, iTween.Hash("position", this.transform.localPosition - new Vector3(7, 0, 0), "time", 0.8f * _v, "delay", _d, "easetype", "easeOutQuart", "islocal", true, "onCompleteTarget", this.gameObject, "onComplete", "ChangeMenuStatus", "onCompleteParams", statu));
+            iTween.MoveTo(this.gameObject, iTween.Hash("position", this.transform.localPosition - new Vector3(7, 0, 0), "time", 0.8f * _v, "delay", _d, "easetype", "easeOutQuart", "islocal", true, "onCompleteTarget", this.gameObject, "onComplete", "ChangeMenuStatus", "onCompleteParams", status));
         }
     }
 
-    public void Go(float _v = 1, float _d = 0, bool lastAnim =false , string statu="")
+    public void Go(float _v = 1, float _d = 0, bool lastAnim =false , string status="")
     {
         if (!lastAnim)
         {
             iTween.MoveTo(this.gameObject, iTween.Hash("position", this.transform.localPosition + new Vector3(7, 0, 0), "time", 0.8f * _v, "delay", _d, "easetype", "easeInQuart", "islocal", true));
         }
         else {
-            iTween.MoveTo(this.gameObject, iTween.Hash("position", this.transform.localPosition + new Vector3(7, 0, 0), "time", 0.8f * _v, "delay", _d, "easetype", "easeInQuart", "islocal", true, "onCompleteTarget",this.gameObject,"onComplete","ChangeMenuStatus","onCompleteParams",statu));
+            iTween.MoveTo(this.gameObject, iTween.Hash("position", this.transform.localPosition + new Vector3(7, 0, 0), "time", 0.8f * _v, "delay", _d, "easetype", "easeInQuart", "islocal", true, "onCompleteTarget",this.gameObject,"onComplete","ChangeMenuStatus","onCompleteParams",status));
         }
     }
 
@@ -78,7 +78,7 @@ public class FbFriendBox : MonoBehaviour {
         GamePlay.menuStatus = str;
     }
 
-    public void SetBoxVarriables(Friend me, string _userName, string _userScore, string _userNumber, string whichFriend = "")
+    public void SetBoxVariables(Friend friend, string _userName, string _userScore, string _userNumber, string whichFriend = "")
     {
         string userNameString = _userName;
         scoreText.text = _userScore;
@@ -98,14 +98,14 @@ public class FbFriendBox : MonoBehaviour {
             nameText.transform.localPosition += new Vector3(slideValue * (numberText.text.Length - 2), 0, 0);
         }
 
-        _me = me;
-        StartCoroutine(LoadImage(me.userProfileImageUrl));
+        _friend = friend;
+        StartCoroutine(LoadImage(friend.userProfileImageUrl));
 
         active = true;
 
         if (whichFriend == "face")
         {
-            FaceFriendList.faceFriends.Add(me);
+            FaceFriendList.faceFriends.Add(friend);
         }
     }
 
@@ -124,6 +124,6 @@ public class FbFriendBox : MonoBehaviour {
         numberText.text = string.Empty;
         active = false;
 
-        transform.GetChild(0).GetComponent<MeshRenderer>().material = currentMat;
+        transform.GetChild(0).GetComponent<MeshRenderer>().material = defaultMat;
     }
 }

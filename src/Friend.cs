@@ -12,7 +12,7 @@ public class Friend {
 
     public Sprite userPic;
 
-    private Material currentMat;
+    private Material originalMat;
     private Material isMeMat;
 
     public Friend()
@@ -40,16 +40,16 @@ public class Friend {
         if (isMe)
         {
             GameObject obj = _box.gameObject;
-            currentMat = obj.transform.GetChild(0).GetComponent<MeshRenderer>().materials[0];
+            originalMat = obj.transform.GetChild(0).GetComponent<MeshRenderer>().materials[0];
             obj.transform.GetChild(0).GetComponent<MeshRenderer>().material = isMeMat;
         }
     }
 
     public void ResetFriendBox()
     {
-        if(currentMat != null)
+        if(originalMat != null)
         {
-            _friendBox.gameObject.transform.GetChild(0).GetComponent<MeshRenderer>().material = currentMat;
+            _friendBox.gameObject.transform.GetChild(0).GetComponent<MeshRenderer>().material = originalMat;
         }
     }
 }

@@ -330,8 +330,8 @@ public class GamePlay : MonoBehaviour
 	//Costumer
 	public void ArrangeCustomer() // komcunun ozelliklerini atayan fonksiyon
 	{
-		var _both = UnityEngine.Random.Range(0,3);
-		customerMat.mainTexture = customerTextures[_both];
+		var textureIndex = UnityEngine.Random.Range(0,3);
+		customerMat.mainTexture = customerTextures[textureIndex];
 
 		var currentCustomer = (GameObject)Instantiate(customerPrefab, new Vector3(-1.92f, 0.35f, -5.85f), Quaternion.Euler(0f,270,0f));
 		currentCustomer.name = "Customer";
@@ -353,28 +353,28 @@ public class GamePlay : MonoBehaviour
 		yield return new WaitForSeconds(13);
 		float time = UnityEngine.Random.Range(0,4);
 		yield return new WaitForSeconds(time);
-		var _both = UnityEngine.Random.Range(0,3);
-		customerMat.mainTexture = customerTextures[_both];
+		var textureIndex = UnityEngine.Random.Range(0,3);
+		customerMat.mainTexture = customerTextures[textureIndex];
 		StartCoroutine(CustomerMove(currentCustomer));
 	}
 
 	//Ready&GO
 	public void GetReadyAnim() // hazýrlan yazisinin oyun basladiginda ekranda belirip gitmesi
 	{
-		var textStay = GameObject.Find("GetReady");
-		textStay.transform.position = new Vector3(5f, 1.55f, -0.26f);
+		var getReady = GameObject.Find("GetReady");
+		getReady.transform.position = new Vector3(5f, 1.55f, -0.26f);
 		var move1 = new Hashtable();
 		move1.Add(Vars.Tween.position, new Vector3(-2.49f, 1.55f, -0.26f));
 		move1.Add(Vars.Tween.easetype, iTween.EaseType.easeOutBack);
 		move1.Add(Vars.Tween.time,1 );
-		iTween.MoveTo(textStay, move1);
+		iTween.MoveTo(getReady, move1);
 
 		var move2 = new Hashtable();
 		move2.Add(Vars.Tween.position, new Vector3(-10, 1.55f, -0.26f));
 		move2.Add(Vars.Tween.easetype,  iTween.EaseType.easeInBack);
 		move2.Add(Vars.Tween.time, 1);
 		move2.Add(Vars.Tween.delay, 1.5f);
-		iTween.MoveTo(textStay, move2);
+		iTween.MoveTo(getReady, move2);
 	}
 
 	//Game Over
@@ -449,7 +449,7 @@ public class GamePlay : MonoBehaviour
 	}
 
 	//Start
-	public void StartButtonMethot() // oyunun basladýðý ve oyunun deðiþkenlerinin belirlendiði 
+	public void StartButtonMethod() // oyunun basladýðý ve oyunun deðiþkenlerinin belirlendiði 
 	{
 		ChangeMouthTexture(UnityEngine.Random.Range(0,2));
 		Invoke("GetReadyAnim", 0.3f);

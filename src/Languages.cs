@@ -5,7 +5,7 @@ public class Languages : MonoBehaviour
     public TextMesh _lng;
     private bool active = true;
     private GameObject parentObj;
-    private bool mouseUp;
+    private bool pressed;
     private Vector3 startPos;
     private Vector3 startLngTextPos;
     public Languages _otherLanguage;
@@ -69,21 +69,21 @@ public class Languages : MonoBehaviour
         {
             _settings.ButtonEffectIn(gameObject);
             _settings.ButtonEffectIn(_lng.gameObject);
-            mouseUp = true;
+            pressed = true;
         }
     }
     void OnMouseExit()
     {
-        if (active == true && GamePlay.menuStatus == "Settings" && mouseUp == true)
+        if (active == true && GamePlay.menuStatus == "Settings" && pressed == true)
         {
             _settings.ButtonEffectBack(gameObject, startPos);
             _settings.ButtonEffectBack(_lng.gameObject, startLngTextPos);
-            mouseUp = false;
+            pressed = false;
         }
     }
     void OnMouseUp()
     {
-        if (active == true && GamePlay.menuStatus == "Settings" && mouseUp == true)
+        if (active == true && GamePlay.menuStatus == "Settings" && pressed == true)
         {
             _gameSound.ButtonSound();
             _settings.ButtonEffectBack(gameObject, startPos);

@@ -9,7 +9,7 @@ public class ListScore : MonoBehaviour
 	bool active = false;
 	Vector3 startPos; Vector3 listStartPos;
 	public static GameObject listBoxParentObj;
-	GameObject fbListButon, globalListButton, backButton;
+	GameObject fbListButton, globalListButton, backButton;
 	public static  List<GameObject> friendBoxs = null;
 	GameObject speechBubble;
 	public static bool scrollActive;
@@ -41,11 +41,11 @@ public class ListScore : MonoBehaviour
 		friendBoxs = new List<GameObject>();
 		listBoxParentObj = GameObject.Find("GUI").transform.Find("FriendList").gameObject;
 				
-				foreach(Transform gg in listBoxParentObj.GetComponentInChildren<Transform>()){
+				foreach(Transform child in listBoxParentObj.GetComponentInChildren<Transform>()){
 					
-					if(gg.tag == "FriendBox" && !friendBoxs.Contains(gg.gameObject))
+					if(child.tag == "FriendBox" && !friendBoxs.Contains(child.gameObject))
 					{
-						friendBoxs.Add(gg.gameObject);
+						friendBoxs.Add(child.gameObject);
 					}
 				}
         
@@ -56,7 +56,7 @@ public class ListScore : MonoBehaviour
 		startPos = transform.localPosition;
 		listStartPos = new Vector3(0, -0.78f, 0.45f);
 		backButton = listBoxParentObj.transform.Find("Back").gameObject;
-		fbListButon = listBoxParentObj.transform.Find("FbList").gameObject;
+		fbListButton = listBoxParentObj.transform.Find("FbList").gameObject;
 		
 		globalListButton = listBoxParentObj.transform.Find("GlobalList").gameObject;
 		
@@ -108,8 +108,8 @@ public class ListScore : MonoBehaviour
 		_endGame.ButtonEffectBack(gameObject, startPos);
 		if(SA_Singleton<SPFacebook>.Instance.IsLoggedIn)
 		{
-			Friend fMe = fb.fbFriends.Where(a=>a.isMe).FirstOrDefault();
-			if(fMe != null)
+			Friend me = fb.fbFriends.Where(a=>a.isMe).FirstOrDefault();
+			if(me != null)
 			{
 			_endGame.go(0.6f, 0f);
 			_fbFriendList.Come(1, 0.65f, true);

@@ -87,7 +87,7 @@ public class Meat : MonoBehaviour {
 				return true;
 	}
 	
-	public bool ChechSlices(){
+	public bool CheckSlices(){
 	     if(sliceCount == imperativeSliceCount){
 				return true;
 				}
@@ -104,8 +104,8 @@ public class Meat : MonoBehaviour {
 		   Texture _defaultTexture = Resources.Load("new-atlas") as Texture;
 		   sliceBoard.GetComponent<MeshRenderer>().materials[2].mainTexture = _texture;
 		   sliceBoard.GetComponent<MeshRenderer>().materials[2].mainTextureScale = new Vector2(0.1f,1);
-		   Transform[] _childPrefabs = gameObject.GetComponentsInChildren<Transform>() as Transform[];
-		   foreach(Transform _child in _childPrefabs){
+		   Transform[] _children = gameObject.GetComponentsInChildren<Transform>() as Transform[];
+		   foreach(Transform _child in _children){
 		   	if(_child.gameObject.name != "a" && _child.gameObject.name != "slice-board" ){
 		       _child.localScale = new Vector3(1,1,1);
 		        }
@@ -124,13 +124,13 @@ public class Meat : MonoBehaviour {
 			}
 			
         }else if(other.gameObject.tag == "CheckBox"){
-			if(!ChechSlices() && gameObject.tag != "EmptyMeat"){
+			if(!CheckSlices() && gameObject.tag != "EmptyMeat"){
 			  StartCoroutine (player.GetComponent<GamePlay>().GameOver());
 			}
 			if(	gameObject.GetComponent<Meat>().trueCutValue){
-				 foreach(GameObject _earned in gamePlay.Golds){
-				 if(!_earned.GetComponent<Golds>().active){
-				    StartCoroutine(_earned.GetComponent<Golds>().GoldAnimCase());
+				 foreach(GameObject _gold in gamePlay.Golds){
+				 if(!_gold.GetComponent<Golds>().active){
+				    StartCoroutine(_gold.GetComponent<Golds>().GoldAnimCase());
 				  	GamePlay.earnedGold++;
 				 	PlayerPrefs.SetInt("myGold",PlayerPrefs.GetInt("myGold")+1);
 					GamePlay.goldText.text = PlayerPrefs.GetInt("myGold").ToString("D4");

@@ -102,7 +102,7 @@ public class Play : MonoBehaviour
         yield return new WaitForSeconds(0.4f);
         slide_Menu.go(0.7f, 0f);
         yield return new WaitForSeconds(1.3f);
-        _gamePlay.StartButtonMethot();
+        _gamePlay.StartButtonMethod();
     }
 
     public void PlayToMsj(float _t = 1)

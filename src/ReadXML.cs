@@ -38,11 +38,11 @@ public class ReadXML : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		TextAsset temp = Resources.Load("language") as TextAsset;
+		TextAsset languageFile = Resources.Load("language") as TextAsset;
 		string systemLanguage = Application.systemLanguage.ToString();
 
 		gamoltXML = new XmlDocument();
-		gamoltXML.LoadXml(temp.text);
+		gamoltXML.LoadXml(languageFile.text);
 	}
 
 	/// <summary>
@@ -56,85 +56,85 @@ public class ReadXML : MonoBehaviour
 			_isLoggin =  SPFacebook.Instance.IsLoggedIn;	
 		}
 
-		XmlNodeList lngNode = gamoltXML.GetElementsByTagName(LanguageStr);
+		XmlNodeList languageNodes = gamoltXML.GetElementsByTagName(LanguageStr);
 
 		// About lines are appended below, so they are cleared first or every call would repeat
 		// them.
 		infoNames.text = string.Empty;
 		infoTopic.text = string.Empty;
 
-		foreach (XmlNode node in lngNode)
+		foreach (XmlNode node in languageNodes)
 		{
-			XmlNodeList lngChild = node.ChildNodes;
+			XmlNodeList languageChildren = node.ChildNodes;
 
 			// Oyun dilini PlayerPrefs dan al.
-			foreach (XmlNode lngNodechild in lngChild)
+			foreach (XmlNode languageChild in languageChildren)
 			{
 				// Only the child matching the saved language is read, and other language children
 				// are skipped.
-				if(lngNodechild.Name == PlayerPrefs.GetString("systemLanguage"))
+				if(languageChild.Name == PlayerPrefs.GetString("systemLanguage"))
 				{
-					XmlNodeList nodeList = lngNodechild.ChildNodes;
-					foreach (XmlNode node2 in nodeList)
+					XmlNodeList nodeList = languageChild.ChildNodes;
+					foreach (XmlNode section in nodeList)
 					{
 #region ENTRY
-						if(node2.Name == Entry)
+						if(section.Name == Entry)
 						{
-							XmlNodeList chars = node2.ChildNodes;
-							foreach (XmlNode xmlNodes in chars)
+							XmlNodeList items = section.ChildNodes;
+							foreach (XmlNode item in items)
 							{
-								if(xmlNodes.Name == "gift1")
+								if(item.Name == "gift1")
 								{
-									giftGold.text = xmlNodes.InnerText;
+									giftGold.text = item.InnerText;
 									// Static copies let speech_bubble prefix its numbers with
 									// these texts.
 									xmlYourGolds = giftGold.text;
 								}
-								else if(xmlNodes.Name == "gift2")
+								else if(item.Name == "gift2")
 								{
-									giftEarnedGold.text = xmlNodes.InnerText;
+									giftEarnedGold.text = item.InnerText;
 									xmlEarnedGolds = giftEarnedGold.text;
 								}
-								else if(xmlNodes.Name == "char")
+								else if(item.Name == "char")
 								{
-									comingSoon.text = xmlNodes.InnerText;
+									comingSoon.text = item.InnerText;
 								}
-								else if(xmlNodes.Name == "notification")
+								else if(item.Name == "notification")
 								{
-									notificationMessage = xmlNodes.InnerText;
+									notificationMessage = item.InnerText;
 								}
 							}
 						}
 #endregion
 #region SETTINGS
-						else if(node2.Name == Settings)
+						else if(section.Name == Settings)
 						{
-							XmlNodeList chars = node2.ChildNodes;
-							foreach (XmlNode xmlNodes in chars)
+							XmlNodeList items = section.ChildNodes;
+							foreach (XmlNode item in items)
 							{
-								if(xmlNodes.Name == "fbLogOut")
+								if(item.Name == "fbLogOut")
 								{
 									// fbLogOut and fbLogin write the same TextMesh, and only one
 									// applies per login state.
 									if(_isLoggin)
-										fbLogOut.text = xmlNodes.InnerText;
+										fbLogOut.text = item.InnerText;
 								}
-								else if(xmlNodes.Name == "fbLogin")
+								else if(item.Name == "fbLogin")
 								{
 									if(!_isLoggin)
-										fbLogOut.text = xmlNodes.InnerText;
+										fbLogOut.text = item.InnerText;
 								}
-								else if(xmlNodes.Name == "Privacy")	
+								else if(item.Name == "Privacy")	
 								{
-									privacy.text = xmlNodes.InnerText;
+									privacy.text = item.InnerText;
 								}
-								else if (xmlNodes.Name == "lng1")
+								else if (item.Name == "lng1")
 								{
-									lng1 = xmlNodes.InnerText;
+									lng1 = item.InnerText;
 								}
-								else if (xmlNodes.Name == "lng2")
+								else if (item.Name == "lng2")
 								{
-									lng2 = xmlNodes.InnerText;
+									lng2 = item.InnerText;
 								}
 
 								// Evaluated after every Settings child, so the final text uses
@@ -147,54 +147,54 @@ public class ReadXML : MonoBehaviour
 						}
 #endregion					
 #region ENDGAME						
-						else if(node2.Name == EndGame)
+						else if(section.Name == EndGame)
 						{
-							XmlNodeList chars = node2.ChildNodes;
-							foreach (XmlNode xmlNodes in chars)
+							XmlNodeList items = section.ChildNodes;
+							foreach (XmlNode item in items)
 							{
-								if(xmlNodes.Name == "record")
+								if(item.Name == "record")
 								{
-									xmlRecordText = xmlNodes.InnerText;
+									xmlRecordText = item.InnerText;
 								}
-								else if(xmlNodes.Name == "fbShare")
+								else if(item.Name == "fbShare")
 								{
-									fbShare.text = xmlNodes.InnerText;
+									fbShare.text = item.InnerText;
 								}
-								else if(xmlNodes.Name == "newRecord")
+								else if(item.Name == "newRecord")
 								{
-									newRecordText = xmlNodes.InnerText;
+									newRecordText = item.InnerText;
 								}
 							}
 						}
 #endregion
 #region ABOUT
-						else if(node2.Name == About)
+						else if(section.Name == About)
 						{
-							XmlNodeList chars = node2.ChildNodes;
-							foreach (XmlNode xmlNodes in chars)
+							XmlNodeList items = section.ChildNodes;
+							foreach (XmlNode item in items)
 							{
-								if(xmlNodes.Name == "lft")
+								if(item.Name == "lft")
 								{
 									// One line per element, so lft and rgt entries line up as two
 									// columns when they come in pairs.
-									infoTopic.text += xmlNodes.InnerText + '\n';
+									infoTopic.text += item.InnerText + '\n';
 								}
-								else if(xmlNodes.Name == "rgt")
+								else if(item.Name == "rgt")
 								{
-									infoNames.text += xmlNodes.InnerText + '\n';
+									infoNames.text += item.InnerText + '\n';
 								}
 							}
 						}
 #endregion
 #region POPUP
-						else if(node2.Name == PopUp)
+						else if(section.Name == PopUp)
 						{
-							XmlNodeList chars = node2.ChildNodes;
-							foreach (XmlNode xmlNodes in chars)
+							XmlNodeList items = section.ChildNodes;
+							foreach (XmlNode item in items)
 							{
 								// Kept as fields rather than shown, for the pop-up to pick up.
-								if (xmlNodes.Name == "str1") returnToMenu = xmlNodes.InnerText;
-								else if (xmlNodes.Name == "str2") exit = xmlNodes.InnerText;
+								if (item.Name == "str1") returnToMenu = item.InnerText;
+								else if (item.Name == "str2") exit = item.InnerText;
 							}
 						}
 #endregion
@@ -202,20 +202,20 @@ public class ReadXML : MonoBehaviour
 					}
 				}
 #region LANGUAGE OPTIONS
-				else if (lngNodechild.Name == "languageOptions")
+				else if (languageChild.Name == "languageOptions")
 				{
-					XmlNodeList nodeList = lngNodechild.ChildNodes;
-					foreach (XmlNode node2 in nodeList)
+					XmlNodeList nodeList = languageChild.ChildNodes;
+					foreach (XmlNode option in nodeList)
 					{
 						// Read whatever the selected language is, so both option labels are always
 						// filled.
-						if (node2.Name == "turkce")
+						if (option.Name == "turkce")
 						{
-							turkceText.text = node2.InnerText;
+							turkceText.text = option.InnerText;
 						}
-						if (node2.Name == "english")
+						if (option.Name == "english")
 						{
-							englishText.text = node2.InnerText;
+							englishText.text = option.InnerText;
 						}
 					}
 				}

@@ -14,8 +14,8 @@ public class SlideMenu : MonoBehaviour {
 	/// </summary>
 	void Start () {
 		childObjects = new List<GameObject>();
-		Transform[] _childPrefabs = gameObject.GetComponentsInChildren<Transform>() as Transform[];
-		foreach(Transform _child in _childPrefabs){
+		Transform[] _children = gameObject.GetComponentsInChildren<Transform>() as Transform[];
+		foreach(Transform _child in _children){
 			if(_child.gameObject.tag == "SlideMenuItems"){
 				childObjects.Add(_child.gameObject);
 			}

@@ -167,8 +167,8 @@ public class fb : MonoBehaviour
 		foreach (GameObject box in ListScore.friendBoxs)
 	        box.GetComponent<FbFriendBox>().Restart();
 		
-		Friend userFriend = fbFriends.Where(friend => friend.isMe == true).FirstOrDefault();
-		if( userFriend != null) userFriend.userScore =  (int) PlayerPrefs.GetInt("BestScore");
+		Friend me = fbFriends.Where(friend => friend.isMe == true).FirstOrDefault();
+		if( me != null) me.userScore =  (int) PlayerPrefs.GetInt("BestScore");
 		
 		  
 		fbFriends = fbFriends.OrderByDescending(friend => friend.userScore).ToList();
@@ -179,17 +179,17 @@ public class fb : MonoBehaviour
 			{
 						for( int i = 0; i < difCount ; i++ )
 					{
-				   GameObject option = (GameObject) Instantiate(Resources.Load("FriendBox"),Vector3.zero, Quaternion.identity);
-					option.transform.parent = ListScore.listBoxParentObj.transform;
-					option.transform.localPosition = new Vector3(7 , -0.78f - 1.34f * ListScore.friendBoxs.Count, 0.45f);
-					ListScore.friendBoxs.Add (option);
+				   GameObject friendBox = (GameObject) Instantiate(Resources.Load("FriendBox"),Vector3.zero, Quaternion.identity);
+					friendBox.transform.parent = ListScore.listBoxParentObj.transform;
+					friendBox.transform.localPosition = new Vector3(7 , -0.78f - 1.34f * ListScore.friendBoxs.Count, 0.45f);
+					ListScore.friendBoxs.Add (friendBox);
 					}
 		   }
 			
 		for( int i = 0; i < fbFriends.Count ; i++ )
 		{
 			fbFriends[i].SetFriendBox(ListScore.friendBoxs[i].GetComponent<FbFriendBox>());
-			fbFriends[i]._friendBox.SetBoxVarriables(fbFriends[i],fbFriends[i].userName, fbFriends[i].userScore.ToString(), (i+1).ToString(), "face");
+			fbFriends[i]._friendBox.SetBoxVariables(fbFriends[i],fbFriends[i].userName, fbFriends[i].userScore.ToString(), (i+1).ToString(), "face");
 		}		
 		
 	}
@@ -230,14 +230,14 @@ public class fb : MonoBehaviour
 	{
 		if( _who == "friends")
 		{   
-			foreach( JSONObject list in json.list)
+			foreach( JSONObject friendJson in json.list)
 			{
 				string firstName , userId;
 				
-				firstName = list.GetField("first_name").ToString().Replace("\"", string.Empty);
-				userId = list.GetField("id").ToString().Replace("\"", string.Empty);
+				firstName = friendJson.GetField("first_name").ToString().Replace("\"", string.Empty);
+				userId = friendJson.GetField("id").ToString().Replace("\"", string.Empty);
 				
-				string userPhoto = list.GetField("picture").list[0].list[1].ToString().Replace("\\", string.Empty).Replace("\"", string.Empty);
+				string userPhoto = friendJson.GetField("picture").list[0].list[1].ToString().Replace("\\", string.Empty).Replace("\"", string.Empty);
 				int score = 0;
 				Friend friend = new Friend(userId,firstName,score , false ,userPhoto);
 				fbFriends.Add(friend);
@@ -281,8 +281,8 @@ public class fb : MonoBehaviour
 			parts[0] = parts[0].Replace(" ", string.Empty).Replace("\n", string.Empty).Replace("\r", string.Empty);
 			if(parts[0] != string.Empty)
 			{
-				JSONObject friendVar = new JSONObject(parts[0],-2,false,false);
-			    int friendScore = int.Parse(friendVar.GetField("Score").ToString());
+				JSONObject scoreJson = new JSONObject(parts[0],-2,false,false);
+			    int friendScore = int.Parse(scoreJson.GetField("Score").ToString());
 				
 				_friend.userScore = friendScore;
 				Debug.Log("Friend Score :" + _friend.userId +"+ " + parts[0] + " + User Score " + _friend.userScore);

@@ -4,7 +4,7 @@ using System.Collections;
 public class giftButton : MonoBehaviour
 {
     bool active;
-    bool avaible;
+    bool available;
     bool isShake;
     Vector3 startPos;
     float shakeValue;
@@ -55,16 +55,16 @@ public class giftButton : MonoBehaviour
             }
         }
 
-        CheckAvaible();
+        CheckAvailable();
     }
 
     void Update()
     {
         if (GamePlay.menuStatus == "Entry" || GamePlay.menuStatus == "DontTouch")
         {
-            if (!avaible)
+            if (!available)
             {
-                CheckAvaible();
+                CheckAvailable();
             }
         }
 
@@ -74,7 +74,7 @@ public class giftButton : MonoBehaviour
     void OnMouseDown()
     {
 
-        if (avaible && GamePlay.menuStatus == "Entry")
+        if (available && GamePlay.menuStatus == "Entry")
         {
             ButtonEffectIn(this.gameObject);
             active = true;
@@ -83,7 +83,7 @@ public class giftButton : MonoBehaviour
 
     void OnMouseExit()
     {
-        if (active && avaible && GamePlay.menuStatus == "Entry")
+        if (active && available && GamePlay.menuStatus == "Entry")
         {
             _entry.ButtonEffectBack(this.gameObject, startPos);
             active = false;
@@ -92,7 +92,7 @@ public class giftButton : MonoBehaviour
 
     void OnMouseUp()
     {
-        if (active && avaible && GamePlay.menuStatus == "Entry")
+        if (active && available && GamePlay.menuStatus == "Entry")
         {
             _gameSound.ButtonSound();
             if (PlayerPrefs.GetString("systemLanguage") == "Turkish")
@@ -106,7 +106,7 @@ public class giftButton : MonoBehaviour
             StartCoroutine(TakeGift());
             nextTime = System.DateTime.Now.AddHours(3);
             PlayerPrefs.SetString("sysTime", nextTime.ToString());
-            avaible = false;
+            available = false;
         }
     }
 
@@ -120,7 +120,7 @@ public class giftButton : MonoBehaviour
         iTween.MoveTo(obj.gameObject, htable);
     }
 
-    public void CheckAvaible()
+    public void CheckAvailable()
     {
         if (PlayerPrefs.GetString("sysTime") != string.Empty)
         {
@@ -131,7 +131,7 @@ public class giftButton : MonoBehaviour
 
             if (currentTime >= nextTime)
             {
-                avaible = true;
+                available = true;
                 timeCount.gameObject.SetActive(false);
                 this.transform.localPosition = new Vector3(startPos.x, startPos.y, startPos.z);
 
@@ -152,7 +152,7 @@ public class giftButton : MonoBehaviour
         }
         else
         {
-            avaible = true;
+            available = true;
             timeCount.gameObject.SetActive(false);
             this.transform.localPosition = new Vector3(startPos.x, startPos.y, startPos.z);
 

@@ -14,7 +14,7 @@ public class info : MonoBehaviour
 
     public static XmlDocument xmlDoc;
 
-    private GameObject bubleParentGameObject;
+    private GameObject bubbleParentGameObject;
 
     float posY;
     float infoSpeed = 1.7f;
@@ -45,7 +45,7 @@ public class info : MonoBehaviour
 
     void Start()
     {
-        bubleParentGameObject = bubble.transform.parent.gameObject;
+        bubbleParentGameObject = bubble.transform.parent.gameObject;
         startPos = this.transform.localPosition;
     }
 
@@ -53,7 +53,7 @@ public class info : MonoBehaviour
     {
         if (GamePlay.menuStatus == "info" && names.text != string.Empty)
         {
-            come(1);
+            ScrollTexts(1);
         }
     }
 
@@ -87,7 +87,7 @@ public class info : MonoBehaviour
         }
     }
 
-    public void come(float _t = 1)
+    public void ScrollTexts(float _t = 1)
     {
         if (Input.GetMouseButtonDown(0))
         {
@@ -121,14 +121,14 @@ public class info : MonoBehaviour
         }
         else
         {
-            bubble.transform.parent = bubleParentGameObject.transform;
+            bubble.transform.parent = bubbleParentGameObject.transform;
             bubble.transform.localPosition = bubble.GetComponent<getStartPos>().startPos;
         }
     }
 
     public void go(float _v = 1, float _d = 0)
     {
-        bubble.transform.parent = bubleParentGameObject.transform;
+        bubble.transform.parent = bubbleParentGameObject.transform;
         iTween.MoveTo(bubble, iTween.Hash("position", bubble.GetComponent<getStartPos>().startPos, "islocal", true, "time", 0.6f * _v, "delay", _d + (0.4f * _v), "easetype", "easeOutQuad"));
         iTween.MoveTo(texts, iTween.Hash("position", texts.GetComponent<getStartPos>().startPos, "islocal", true, "time", 0.6f * _v, "delay", _d + (0f * _v), "easetype", "easeInBack"));
     }
