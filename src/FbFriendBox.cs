@@ -23,12 +23,12 @@ public class FbFriendBox : MonoBehaviour {
 
 	void Awake () {
         startPos = new Vector3(7, transform.localPosition.y, 0.45f);
-        nameText = transform.Find("nameText").GetComponent<TextMesh>() as TextMesh;
-        scoreText = transform.Find("scoreText").GetComponent<TextMesh>() as TextMesh;
-        numberText = transform.Find("No").GetComponent<TextMesh>() as TextMesh;
-        profilePic = transform.Find("profilPic").GetComponent<MeshRenderer>() as MeshRenderer;
+        nameText = transform.Find("nameText").GetComponent<TextMesh>();
+        scoreText = transform.Find("scoreText").GetComponent<TextMesh>();
+        numberText = transform.Find("No").GetComponent<TextMesh>();
+        profilePic = transform.Find("profilPic").GetComponent<MeshRenderer>();
         picBox = transform.Find("PicBox").gameObject;
-        defaultMat = Resources.Load<Material>("Color Yellow") as Material;
+        defaultMat = Resources.Load<Material>("Color Yellow");
     }
 
     // Update is called once per frame

@@ -57,7 +57,7 @@ public class Meat : MonoBehaviour {
 		 trueCutValue = sliceCount == imperativeSliceCount; // only at the asked count: a cut past it earns no gold
 		RunTimeCheckSlice();
 		}
-	    Meat _meat = _obj.transform.parent.gameObject.GetComponent<Meat>() as Meat;
+	    Meat _meat = _obj.transform.parent.gameObject.GetComponent<Meat>();
 		
 		if(_meat != null){
 		    if (_meat._sound != null){
@@ -104,7 +104,7 @@ public class Meat : MonoBehaviour {
 		   Texture _defaultTexture = Resources.Load("new-atlas") as Texture;
 		   sliceBoard.GetComponent<MeshRenderer>().materials[2].mainTexture = _texture;
 		   sliceBoard.GetComponent<MeshRenderer>().materials[2].mainTextureScale = new Vector2(0.1f,1);
-		   Transform[] _children = gameObject.GetComponentsInChildren<Transform>() as Transform[];
+		   Transform[] _children = gameObject.GetComponentsInChildren<Transform>();
 		   foreach(Transform _child in _children){
 		   	if(_child.gameObject.name != "a" && _child.gameObject.name != "slice-board" ){
 		       _child.localScale = new Vector3(1,1,1);

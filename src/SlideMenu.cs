@@ -14,7 +14,7 @@ public class SlideMenu : MonoBehaviour {
 	/// </summary>
 	void Start () {
 		childObjects = new List<GameObject>();
-		Transform[] _children = gameObject.GetComponentsInChildren<Transform>() as Transform[];
+		Transform[] _children = gameObject.GetComponentsInChildren<Transform>();
 		foreach(Transform _child in _children){
 			if(_child.gameObject.tag == "SlideMenuItems"){
 				childObjects.Add(_child.gameObject);

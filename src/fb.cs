@@ -168,7 +168,7 @@ public class fb : MonoBehaviour
 	        box.GetComponent<FbFriendBox>().Restart();
 		
 		Friend me = fbFriends.Where(friend => friend.isMe == true).FirstOrDefault();
-		if( me != null) me.userScore =  (int) PlayerPrefs.GetInt("BestScore");
+		if( me != null) me.userScore =  PlayerPrefs.GetInt("BestScore");
 		
 		  
 		fbFriends = fbFriends.OrderByDescending(friend => friend.userScore).ToList();
@@ -255,7 +255,7 @@ public class fb : MonoBehaviour
 			Debug.Log("DEBUG LOG : " + userPhoto);
 			myName = firstName;
 			myId = userId;
-			myScore = (int)PlayerPrefs.GetInt("BestScore");
+			myScore = PlayerPrefs.GetInt("BestScore");
 			myProfileImageUrl = userPhoto;
 			string setMeRequestUrl = "http://www.scores-host.example/fired/service.aspx?un="+ GamePlay.QueryValue(firstName)+"&ui="+GamePlay.QueryValue(userId)+"&sc="+myScore.ToString()+"&up="+GamePlay.QueryValue(userPhoto);
 			Debug.Log("===>> My info ==>> "+ firstName + " / " + userId + " / " + myScore + " / " + userPhoto);
