@@ -219,8 +219,7 @@ public class AllPlayerList : MonoBehaviour {
             player.userName = user.GetField("UserName").ToString().Replace("\"",string.Empty);
             player.userName = DecodeHtmltoUtf8(player.userName);
             player.userIndex = int.Parse(user.GetField("Index").ToString().Replace("\"", string.Empty));
-            Friend currentFriend = new Friend();
-            currentFriend = globalPlayers.Where(a => a.userId == player.userId).FirstOrDefault();
+            Friend currentFriend = globalPlayers.Where(a => a.userId == player.userId).FirstOrDefault();
             if (currentFriend == null && player.userId != string.Empty)
             {
                 globalPlayers.Add(player);
@@ -235,9 +234,8 @@ public class AllPlayerList : MonoBehaviour {
     /// <param name="_data">_data</param>
     private void ReadUserJsonData(FBResult _data)
     {
-        string _url;
         var json = new JSONObject(_data.Text);
-        _url = json.list[0].list[0].list[1].ToString().Replace("\"", string.Empty).Replace("\\", string.Empty);
+        string _url = json.list[0].list[0].list[1].ToString().Replace("\"", string.Empty).Replace("\\", string.Empty);
         var id = json.list[1].ToString().Replace("\"", string.Empty);
         Friend currentFriend = globalPlayers.Where(a => a.userId == id).FirstOrDefault();
 

@@ -87,7 +87,6 @@ public class Entry : MonoBehaviour
     {
         float _timeCoef = 0.8f;
         Vector3 _startPos = obj.GetComponent<getStartPos>().startPos;
-        Hashtable _parameters = new Hashtable();
         if (_status == "out")
         {
             iTween.MoveTo(obj, iTween.Hash("position", new Vector3(_startPos.x - 10.0f, _startPos.y, _startPos.z), "islocal", true, "time", _time * _timeCoef, "delay", _delay * _timeCoef, "easetype", iTween.EaseType.easeInQuart));

@@ -165,9 +165,7 @@ public class GamePlay : MonoBehaviour
 				{
 					GameObject meat = hit.transform.gameObject.transform.parent.gameObject;
 					meat.GetComponent<Meat>().CutMeat(hit.transform.gameObject);
-					if(!meat.GetComponent<Meat>().RunTimeCheckSlice())
-					{
-					}
+					meat.GetComponent<Meat>().RunTimeCheckSlice();
 				}
 			}
 		}
@@ -206,7 +204,7 @@ public class GamePlay : MonoBehaviour
 		if (GamePlay.gameState == "Playing" || GamePlay.gameState == "Started")
 		{
 			arrayCounter++;
-			GamePlay.MeatTypes mType = new GamePlay.MeatTypes();
+			GamePlay.MeatTypes mType = null;
 
 
 			if(_id != 8 && _id != 7){
@@ -425,8 +423,7 @@ public class GamePlay : MonoBehaviour
 
 	private void ChangeMouthTexture(int textureId) // müþteri agiz texturunun verilen id ile degistirilmesi
 	{ 
-		var m = mouthTextures[textureId];
-		mouthMat.mainTexture = m;
+		mouthMat.mainTexture = mouthTextures[textureId];
 	}
 
 	public void ChangeFaceIdle() // müþterinin true false arasindaki textleri çektiði fonksiyon

@@ -4,14 +4,11 @@ using System.Collections.Generic;
 
 public class Golds : MonoBehaviour {
 
-	private bool _active;
-	public bool active {get{return _active;} set{_active = value;}} // the active status of the object
+	public bool active {get; set;} // the active status of the object
 
-	private Vector3 _startPos;
-	public Vector3 startPos {get{return _startPos;} set{_startPos = value;}}
+	public Vector3 startPos {get; set;}
 
-	private Vector3 _startRot;
-	public Vector3 startRot {get{return _startRot;} set{_startRot = value;}}
+	public Vector3 startRot {get; set;}
 
 	private AudioSource _goldSound;
 

@@ -43,8 +43,7 @@ public class Meat : MonoBehaviour {
 	
 	void Update () {
 		if( active ){
-		  float _speed = GamePlay.standSpeed;
-		  gameObject.transform.position -= new Vector3(_speed,0,0) * Time.deltaTime;
+		  gameObject.transform.position -= new Vector3(GamePlay.standSpeed,0,0) * Time.deltaTime;
        }
 	}
 	
@@ -101,7 +100,6 @@ public class Meat : MonoBehaviour {
 		   sliceBoard.transform.eulerAngles = new Vector3(0,-180,0);
 		   sliceCount=0;
 		   Texture _texture = Resources.Load("b-face-check") as Texture;
-		   Texture _defaultTexture = Resources.Load("new-atlas") as Texture;
 		   sliceBoard.GetComponent<MeshRenderer>().materials[2].mainTexture = _texture;
 		   sliceBoard.GetComponent<MeshRenderer>().materials[2].mainTextureScale = new Vector2(0.1f,1);
 		   Transform[] _children = gameObject.GetComponentsInChildren<Transform>();
@@ -127,14 +125,14 @@ public class Meat : MonoBehaviour {
 			if(!CheckSlices() && gameObject.tag != "EmptyMeat"){
 			  StartCoroutine (player.GetComponent<GamePlay>().GameOver());
 			}
-			if(	gameObject.GetComponent<Meat>().trueCutValue){
+			if(	trueCutValue){
 				 foreach(GameObject _gold in gamePlay.Golds){
 				 if(!_gold.GetComponent<Golds>().active){
 				    StartCoroutine(_gold.GetComponent<Golds>().GoldAnimCase());
 				  	GamePlay.earnedGold++;
 				 	PlayerPrefs.SetInt("myGold",PlayerPrefs.GetInt("myGold")+1);
 					GamePlay.goldText.text = PlayerPrefs.GetInt("myGold").ToString("D4");
-					gameObject.GetComponent<Meat>().trueCutValue = false;
+					trueCutValue = false;
 					 break;
 				   	}
 				 }

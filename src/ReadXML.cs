@@ -39,7 +39,6 @@ public class ReadXML : MonoBehaviour
 	void Start () 
 	{
 		TextAsset languageFile = Resources.Load("language") as TextAsset;
-		string systemLanguage = Application.systemLanguage.ToString();
 
 		gamoltXML = new XmlDocument();
 		gamoltXML.LoadXml(languageFile.text);

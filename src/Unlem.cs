@@ -19,8 +19,7 @@ public class Unlem : MonoBehaviour {
 	
 	void Update () {
 		if( active ){
-		  float _speed = GamePlay.standSpeed;
-		  gameObject.transform.position -= new Vector3(_speed,0,0) * Time.deltaTime;
+		  gameObject.transform.position -= new Vector3(GamePlay.standSpeed,0,0) * Time.deltaTime;
        }
 	}
 	
