@@ -126,9 +126,9 @@ public class AllPlayerList : MonoBehaviour {
             }
 
             //animation for the speech bubble object going
-            iTween.MoveTo(speechBubble.gameObject, iTween.Hash("position", speechBubble.transform.localPosition + new Vector3(7, 0, 0), "time", 1.3f * _v, "delay", 0.3f * _v + _d, "easetype", "easeInOutQuart", "islocal", true, "oncompletetarget", gameObject, "oncomplete", "SpeechBubbleParent", "oncompleteparams", false));
+            iTween.MoveTo(speechBubble, iTween.Hash("position", speechBubble.transform.localPosition + new Vector3(7, 0, 0), "time", 1.3f * _v, "delay", 0.3f * _v + _d, "easetype", "easeInOutQuart", "islocal", true, "oncompletetarget", gameObject, "oncomplete", "SpeechBubbleParent", "oncompleteparams", false));
             //animation for the big bubble
-            iTween.RotateTo(speechBubble.gameObject, iTween.Hash("rotation", new Vector3(0, 0, 10), "time", 0.7f * _v, "delay", (0f) * _v + _d, "easetype", "easeOutBack"));
+            iTween.RotateTo(speechBubble, iTween.Hash("rotation", new Vector3(0, 0, 10), "time", 0.7f * _v, "delay", (0f) * _v + _d, "easetype", "easeOutBack"));
         }
         else
         {

@@ -14,7 +14,7 @@ public class Char_Button : MonoBehaviour
 	#region Objects n Scripts
 	
 	Entry entry { get{return GameObject.Find("Entry").GetComponent<Entry>();} }	
-	Play playScript { get { return entry.gameObject.transform.Find("BTN_Play").Find("BTNH_Play").gameObject.GetComponent<Play>(); } }	
+	Play playScript { get { return entry.transform.Find("BTN_Play").Find("BTNH_Play").GetComponent<Play>(); } }	
 	GameSound _gameSound { get{return GameObject.Find("SOUNDS").GetComponent<GameSound>();} }
 	#endregion
 		

@@ -112,7 +112,7 @@ public class EndGame : MonoBehaviour
 		_hash.Add(Vars.Tween.position, temp);
 		_hash.Add(Vars.Tween.islocal, true);
 		_hash.Add(Vars.Tween.time, 0.2f);
-		iTween.MoveTo(obj.gameObject, _hash);
+		iTween.MoveTo(obj, _hash);
 	}
 	
 	public void ButtonEffectBack (GameObject obj, Vector3 _pos) 
@@ -122,7 +122,7 @@ public class EndGame : MonoBehaviour
 		_hash.Add(Vars.Tween.position, _pos);
 		_hash.Add(Vars.Tween.islocal, true);
 		_hash.Add(Vars.Tween.time, 0.2f);
-		iTween.MoveTo(obj.gameObject, _hash);
+		iTween.MoveTo(obj, _hash);
 	}
 	
 	/// <summary>

@@ -40,7 +40,7 @@ public class EndGameToList : MonoBehaviour
 		
 		iTween.ColorTo (gameObject, iTween.Hash ("r", 0.28f, "g", 0.94f, "b", 0.50f, "time" ,1.2f*_t, "delay" ,0.8f*_t));
 		
-		iTween.MoveTo (transform.parent.gameObject, iTween.Hash ("position", transform.parent.gameObject.GetComponent<getStartPos>().startPos, "onComplete", "MenuStatusEndGame", "onCompleteTarget", gameObject, "easetype", "easeOutBack", "time", 1.2f*_t, "islocal", true, "delay", 1.2f*_t));
+		iTween.MoveTo (transform.parent.gameObject, iTween.Hash ("position", transform.parent.GetComponent<getStartPos>().startPos, "onComplete", "MenuStatusEndGame", "onCompleteTarget", gameObject, "easetype", "easeOutBack", "time", 1.2f*_t, "islocal", true, "delay", 1.2f*_t));
 	
 	}
 	

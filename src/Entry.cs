@@ -41,18 +41,18 @@ public class Entry : MonoBehaviour
     void Start()
 
     {
-        golds = transform.gameObject.transform.Find("GOLDS").gameObject;
-        gold_Box = transform.gameObject.transform.Find("BTN_Gold Box").gameObject;
-        speech_Bubble = transform.gameObject.transform.Find("speech-bubble").gameObject;
-        play_Button = transform.gameObject.transform.Find("BTN_Play").gameObject;
-        char_Button = transform.gameObject.transform.Find("BTN_Char").gameObject;
-        facebook_Button = transform.gameObject.transform.Find("BTN_Facebook").gameObject;
-        info_Button = transform.gameObject.transform.Find("BTN_Info").gameObject;
-        settings_Button = transform.gameObject.transform.Find("BTN_Settings").gameObject;
-        gift_Button = transform.gameObject.transform.Find("BTN_Gift").gameObject;
-        goldText = speech_Bubble.transform.GetChild(0).transform.Find("GoldText").gameObject;
-        earnedGoldText = speech_Bubble.transform.GetChild(0).transform.Find("EarnedGoldText").gameObject;
-        firedText = speech_Bubble.transform.GetChild(0).transform.Find("fired_text_plane").gameObject;
+        golds = transform.Find("GOLDS").gameObject;
+        gold_Box = transform.Find("BTN_Gold Box").gameObject;
+        speech_Bubble = transform.Find("speech-bubble").gameObject;
+        play_Button = transform.Find("BTN_Play").gameObject;
+        char_Button = transform.Find("BTN_Char").gameObject;
+        facebook_Button = transform.Find("BTN_Facebook").gameObject;
+        info_Button = transform.Find("BTN_Info").gameObject;
+        settings_Button = transform.Find("BTN_Settings").gameObject;
+        gift_Button = transform.Find("BTN_Gift").gameObject;
+        goldText = speech_Bubble.transform.GetChild(0).Find("GoldText").gameObject;
+        earnedGoldText = speech_Bubble.transform.GetChild(0).Find("EarnedGoldText").gameObject;
+        firedText = speech_Bubble.transform.GetChild(0).Find("fired_text_plane").gameObject;
         settings = GameObject.Find("Settings");
         endGame = GameObject.Find("EndGame");
         slide_Menu = GameObject.Find("SlideMenu");
@@ -70,7 +70,7 @@ public class Entry : MonoBehaviour
         _parametersTo.Add(Vars.Tween.position, _pos);
         _parametersTo.Add(Vars.Tween.islocal, true);
         _parametersTo.Add(Vars.Tween.time, 0.2f);
-        iTween.MoveTo(obj.gameObject, _parametersTo);
+        iTween.MoveTo(obj, _parametersTo);
     }
 
     //ButtonEffectBack
@@ -80,7 +80,7 @@ public class Entry : MonoBehaviour
         _parametersTo.Add(Vars.Tween.position, _pos);
         _parametersTo.Add(Vars.Tween.islocal, true);
         _parametersTo.Add(Vars.Tween.time, 0.2f);
-        iTween.MoveTo(obj.gameObject, _parametersTo);
+        iTween.MoveTo(obj, _parametersTo);
     }
 
     void PlayMenuAnims(string _status, GameObject obj, float _time = 1.2f, float _delay = 0.0f, bool _oncomplete = false)

@@ -50,7 +50,7 @@ public class Escape : MonoBehaviour {
 		get
 		{
 			// The info component sits on the first child of BTN_Info under Entry.
-			return _entry.gameObject.transform.Find("BTN_Info").GetChild(0).gameObject.GetComponent<info>();
+			return _entry.transform.Find("BTN_Info").GetChild(0).GetComponent<info>();
 		}
 	}
 

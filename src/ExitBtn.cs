@@ -8,7 +8,7 @@ public class ExitBtn : MonoBehaviour
 	{
 		get
 		{
-			return GameObject.Find("GUI").transform.Find("PopUp").gameObject.GetComponent<PopUp>();
+			return GameObject.Find("GUI").transform.Find("PopUp").GetComponent<PopUp>();
 		}
 	}
 

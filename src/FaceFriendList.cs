@@ -73,9 +73,9 @@ public class FaceFriendList : MonoBehaviour
 		{
 			// Son objeye OnComplete yukleyelim.
 			if(i == faceFriends.Count - 1)
-				AnimObj(faceFriends[i]._friendBox.gameObject, faceFriends[i]._friendBox.gameObject.transform.localPosition + new Vector3(-7f, 0, 0), "come", 0.8f * _v, _d, true);
+				AnimObj(faceFriends[i]._friendBox.gameObject, faceFriends[i]._friendBox.transform.localPosition + new Vector3(-7f, 0, 0), "come", 0.8f * _v, _d, true);
 			else
-				AnimObj(faceFriends[i]._friendBox.gameObject, faceFriends[i]._friendBox.gameObject.transform.localPosition + new Vector3(-7f, 0, 0), "come", 0.8f * _v, _d, false);
+				AnimObj(faceFriends[i]._friendBox.gameObject, faceFriends[i]._friendBox.transform.localPosition + new Vector3(-7f, 0, 0), "come", 0.8f * _v, _d, false);
 			boxCount++;
 		}
 
@@ -92,7 +92,7 @@ public class FaceFriendList : MonoBehaviour
 
 			// Completion passes true to SpeechBubbleParent, which turns scrolling on only after
 			// the bubble lands.
-			iTween.MoveTo(speechBubble.gameObject, iTween.Hash("position", speechBubble.transform.localPosition + new Vector3(-7f, 0, 0), "time", 1.4f * _v, "delay", _d, "easetype", "easeOutQuart", "islocal", true, "oncompletetarget", this.gameObject, "oncomplete", "SpeechBubbleParent", "oncompleteparams", true));
+			iTween.MoveTo(speechBubble, iTween.Hash("position", speechBubble.transform.localPosition + new Vector3(-7f, 0, 0), "time", 1.4f * _v, "delay", _d, "easetype", "easeOutQuart", "islocal", true, "oncompletetarget", this.gameObject, "oncomplete", "SpeechBubbleParent", "oncompleteparams", true));
 			// Tilted to -15 degrees first so the rotation below swings it upright.
 			speechBubble.transform.eulerAngles = new Vector3(0,0,-15);
 			iTween.RotateTo(speechBubble, iTween.Hash("rotation", Vector3.zero, "time", 1.1*_v, "delay", _d + 0.2f * _v, "easetype", "easeOutBack"));
@@ -136,8 +136,8 @@ public class FaceFriendList : MonoBehaviour
 		if (whichPart)
 		{
 			AnimObj(backButton, backButton.transform.localPosition + new Vector3(7f, 0, 0), "go", 0.9f * _v, _d, false);
-			iTween.MoveTo(speechBubble.gameObject, iTween.Hash("position", speechBubble.transform.localPosition + new Vector3(7f, 0, 0), "time", 1.3f * _v, "delay", 0.3f * _v + _d, "easetype", "easeInOutQuart", "islocal", true, "oncompletetarget", this.gameObject, "oncomplete", "SpeechBubbleParent", "oncompleteparams", false));
-			iTween.RotateTo(speechBubble.gameObject, iTween.Hash("rotation", new Vector3(0,0,10), "time", 0.7f*_v, "delay", _d-0.0f, "easetype", "easeOutBack"));
+			iTween.MoveTo(speechBubble, iTween.Hash("position", speechBubble.transform.localPosition + new Vector3(7f, 0, 0), "time", 1.3f * _v, "delay", 0.3f * _v + _d, "easetype", "easeInOutQuart", "islocal", true, "oncompletetarget", this.gameObject, "oncomplete", "SpeechBubbleParent", "oncompleteparams", false));
+			iTween.RotateTo(speechBubble, iTween.Hash("rotation", new Vector3(0,0,10), "time", 0.7f*_v, "delay", _d-0.0f, "easetype", "easeOutBack"));
 		}
 	}
 	

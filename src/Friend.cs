@@ -49,7 +49,7 @@ public class Friend {
     {
         if(originalMat != null)
         {
-            _friendBox.gameObject.transform.GetChild(0).GetComponent<MeshRenderer>().material = originalMat;
+            _friendBox.transform.GetChild(0).GetComponent<MeshRenderer>().material = originalMat;
         }
     }
 }

@@ -163,7 +163,7 @@ public class GamePlay : MonoBehaviour
 			{
 				if(hit.transform.gameObject.tag == ("slice")) 
 				{
-					GameObject meat = hit.transform.gameObject.transform.parent.gameObject;
+					GameObject meat = hit.transform.parent.gameObject;
 					meat.GetComponent<Meat>().CutMeat(hit.transform.gameObject);
 					meat.GetComponent<Meat>().RunTimeCheckSlice();
 				}
@@ -347,7 +347,7 @@ public class GamePlay : MonoBehaviour
 		moveHash.Add(Vars.Tween.islocal, false); //dunya koordinatlarinda uygula
 		moveHash.Add(Vars.Tween.time, 13f);       // 13 saniyede bitecek bir hareket
 		moveHash.Add(Vars.Tween.easetype,  iTween.EaseType.linear); //linear tween tipinde
-		iTween.MoveTo(currentCustomer.gameObject, moveHash);
+		iTween.MoveTo(currentCustomer, moveHash);
 		yield return new WaitForSeconds(13);
 		float time = UnityEngine.Random.Range(0,4);
 		yield return new WaitForSeconds(time);

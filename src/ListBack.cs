@@ -14,7 +14,7 @@ public class ListBack : MonoBehaviour
 
 	Entry _entry { get{return GameObject.Find("Entry").GetComponent<Entry>();} }
 
-	info _info { get{return _entry.gameObject.transform.Find("BTN_Info").GetChild(0).gameObject.GetComponent<info>();} }
+	info _info { get{return _entry.transform.Find("BTN_Info").GetChild(0).GetComponent<info>();} }
 
 	GamePlay _gamePlay { get{return GameObject.Find("worker").GetComponent<GamePlay>();} }
 

@@ -56,7 +56,7 @@ public class Meat : MonoBehaviour {
 		 trueCutValue = sliceCount == imperativeSliceCount; // only at the asked count: a cut past it earns no gold
 		RunTimeCheckSlice();
 		}
-	    Meat _meat = _obj.transform.parent.gameObject.GetComponent<Meat>();
+	    Meat _meat = _obj.transform.parent.GetComponent<Meat>();
 		
 		if(_meat != null){
 		    if (_meat._sound != null){
@@ -159,7 +159,7 @@ public class Meat : MonoBehaviour {
 		Hashtable _params = new Hashtable(); 
 		_params.Add(Vars.Tween.rotation, Vector3.zero);
 		_params.Add(Vars.Tween.time, 1.2f);
-		iTween.RotateTo(sliceBoard.gameObject,_params);
+		iTween.RotateTo(sliceBoard,_params);
 		sliceBoard.GetComponent<MeshRenderer>().materials[2].mainTextureScale = new Vector2(1,1); 
 		}
 	}
@@ -174,7 +174,7 @@ public class Meat : MonoBehaviour {
 		Hashtable _params = new Hashtable(); 
 		_params.Add(Vars.Tween.rotation, new Vector3(0,-180,0));
 		_params.Add(Vars.Tween.time, 1.22f);
-		iTween.RotateTo(sliceBoard.gameObject,_params);
+		iTween.RotateTo(sliceBoard,_params);
 		}
 	}
 }

@@ -119,7 +119,7 @@ public class Play : MonoBehaviour
         iTween.MoveTo(transform.parent.gameObject, iTween.Hash("position", new Vector3(0.0f, 0.0f, 0.0f), "easetype", iTween.EaseType.easeInBack, "time", 1.2f * _t, "islocal", true));
         iTween.RotateAdd(transform.parent.gameObject, iTween.Hash("x", 180, "easetype", iTween.EaseType.easeInOutQuad, "time", 0.8f * _t, "delay", 0.8f * _t));
         iTween.ColorTo(gameObject, iTween.Hash("r", 0.28f, "g", 0.94f, "b", 0.50f, "time", 1.2f * _t, "delay", 0.8f * _t));
-        iTween.MoveTo(transform.parent.gameObject, iTween.Hash("position", transform.parent.gameObject.GetComponent<getStartPos>().startPos, "onComplete", "MenuStatusEntry", "onCompleteTarget", gameObject, "easetype", iTween.EaseType.easeOutBack, "time", 1.2f * _t, "islocal", true, "delay", 1.2f * _t));
+        iTween.MoveTo(transform.parent.gameObject, iTween.Hash("position", transform.parent.GetComponent<getStartPos>().startPos, "onComplete", "MenuStatusEntry", "onCompleteTarget", gameObject, "easetype", iTween.EaseType.easeOutBack, "time", 1.2f * _t, "islocal", true, "delay", 1.2f * _t));
     }
 
     void MenuStatusEntry()

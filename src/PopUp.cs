@@ -23,7 +23,7 @@ public class PopUp : MonoBehaviour
         agree_btn = transform.Find("BTN_Agree").gameObject;
         cancel_btn = transform.Find("BTN_Back").gameObject;
         textBox = transform.Find("BTN_AreYouSure").gameObject;
-        popUpText = textBox.transform.Find("popUpText").gameObject.GetComponent<TextMesh>();
+        popUpText = textBox.transform.Find("popUpText").GetComponent<TextMesh>();
         go(0);
     }
 
@@ -90,7 +90,7 @@ public class PopUp : MonoBehaviour
         _hash.Add(Vars.Tween.position, _newVec);
         _hash.Add(Vars.Tween.islocal, true);
         _hash.Add(Vars.Tween.time, 0.2f);
-        iTween.MoveTo(obj.gameObject, _hash);
+        iTween.MoveTo(obj, _hash);
     }
     public void ButtonEffectBack(GameObject obj, Vector3 _pos)
     {
@@ -98,7 +98,7 @@ public class PopUp : MonoBehaviour
         _hash.Add(Vars.Tween.position, _pos);
         _hash.Add(Vars.Tween.islocal, true);
         _hash.Add(Vars.Tween.time, 0.2f);
-        iTween.MoveTo(obj.gameObject, _hash);
+        iTween.MoveTo(obj, _hash);
     }
     #endregion
     public static float tempStandSpeed;

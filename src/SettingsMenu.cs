@@ -47,7 +47,7 @@ public class SettingsMenu : MonoBehaviour
         _hash.Add(Vars.Tween.position, _newVec);
         _hash.Add(Vars.Tween.islocal, true);
         _hash.Add(Vars.Tween.time, 0.2f);
-        iTween.MoveTo(obj.gameObject, _hash);
+        iTween.MoveTo(obj, _hash);
     }
     public void ButtonEffectBack(GameObject obj, Vector3 _pos)
     {
@@ -55,7 +55,7 @@ public class SettingsMenu : MonoBehaviour
         _hash.Add(Vars.Tween.position, _pos);
         _hash.Add(Vars.Tween.islocal, true);
         _hash.Add(Vars.Tween.time, 0.2f);
-        iTween.MoveTo(obj.gameObject, _hash);
+        iTween.MoveTo(obj, _hash);
     }
 
     private void SettingsMenuAnim(string _status, GameObject obj, float _time = 1.2f, float _delay = 0, bool _oncomplete = false)

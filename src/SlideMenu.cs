@@ -33,7 +33,7 @@ public class SlideMenu : MonoBehaviour {
 		GameObject _child;
 		Vector3 _from;
 		Vector3 _vector;
-		_child = childObjects[i].gameObject;
+		_child = childObjects[i];
 		_from = new Vector3(12,_child.transform.localPosition.y,0); // Pieces start from this position.
 		_child.transform.localPosition = _from;
 		_vector = new Vector3(0,_child.transform.localPosition.y,0);
@@ -53,7 +53,7 @@ public class SlideMenu : MonoBehaviour {
 		float _rndTime = Random.Range(0.0f,0.5f);
 		GameObject _child;
 		Vector3 _vector;
-		_child = childObjects[i].gameObject;
+		_child = childObjects[i];
 		
 		_vector = new Vector3(-12,_child.transform.localPosition.y,0);
 			Hashtable _params = new Hashtable();
@@ -69,7 +69,7 @@ public class SlideMenu : MonoBehaviour {
 	public void MakeBlack(float _v = 1,float _d = 0){
 		for(int i = 0;i<16;i++){ 
 	     GameObject _child;
-         _child = childObjects[i].gameObject;
+         _child = childObjects[i];
 		
 		iTween.ColorTo(_child, iTween.Hash(
       "r", 0.54f, "g", 0.37f, "b", 0.31f,
@@ -81,7 +81,7 @@ public class SlideMenu : MonoBehaviour {
 	public void ColorReset(float _v = 1, float _d = 0){
 		for(int i = 0;i<16;i++){ 
 	     GameObject _child;
-         _child = childObjects[i].gameObject;
+         _child = childObjects[i];
 		
 		iTween.ColorTo(_child, iTween.Hash(
       "r", 0.85f, "g", 0.57f, "b", 0.48f,

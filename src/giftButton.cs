@@ -44,7 +44,7 @@ public class giftButton : MonoBehaviour
         play_btn = entry.transform.Find("BTN_Play").gameObject;
         gold_btn = entry.transform.Find("BTN_Gold Box").gameObject;
         goldBox = entry.transform.Find("GOLDS").gameObject;
-        timeCount = this.transform.Find("giftTime").gameObject.GetComponent<TextMesh>();
+        timeCount = this.transform.Find("giftTime").GetComponent<TextMesh>();
         giftSprite = this.transform.Find("plane_gold").gameObject;
 
         foreach (Transform child in goldBox.transform.GetComponentsInChildren<Transform>())
@@ -117,7 +117,7 @@ public class giftButton : MonoBehaviour
         htable.Add(Vars.Tween.position, tempPos);
         htable.Add(Vars.Tween.islocal, true);
         htable.Add(Vars.Tween.time, 0.2f);
-        iTween.MoveTo(obj.gameObject, htable);
+        iTween.MoveTo(obj, htable);
     }
 
     public void CheckAvailable()

@@ -25,7 +25,7 @@ public class infoBack : MonoBehaviour
 	{
 		get
 		{
-			return _entry.gameObject.transform.Find("BTN_Info").GetChild(0).gameObject.GetComponent<info>();
+			return _entry.transform.Find("BTN_Info").GetChild(0).GetComponent<info>();
 		}
 	}
 
