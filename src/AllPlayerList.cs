@@ -46,7 +46,7 @@ public class AllPlayerList : MonoBehaviour {
 
         globalFriendBoxs = new GameObject[11];
 
-        for (int i = 0; i < 11; i++)
+        for (int i = 0; i < globalFriendBoxs.Length; i++)
         {
             globalFriendBoxs[i] = GameObject.Find("GlobalBox" + (i + 1));
         }

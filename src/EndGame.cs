@@ -198,7 +198,7 @@ public class EndGame : MonoBehaviour
 		if(obj == speech_bubble)
 		{
 			if(_status == "in")
-				iTween.RotateTo(obj, iTween.Hash("rotation",      new Vector3(0, 0, 0), 
+				iTween.RotateTo(obj, iTween.Hash("rotation",      Vector3.zero, 
 				                                 "time",           _time, 
 				                                 "delay",          _delay,
 				                                 "easetype","easeOutBack"));
@@ -283,7 +283,7 @@ public class EndGame : MonoBehaviour
 		
 		iTween.MoveTo(speech_bubble, moveFirstPos);
 		
-		ScaleObject(new Vector3(1f, 1f, 1f), spechhh, "inout", 1.8f, 0);	// fired speech out
+		ScaleObject(Vector3.one, spechhh, "inout", 1.8f, 0);	// fired speech out
 		yield return new WaitForSeconds(1f);
 		
 		// come sets "DontTouch", so buttons stay locked about 1.19 s (1.7 × 0.7) until share
@@ -293,7 +293,7 @@ public class EndGame : MonoBehaviour
 		yield return new WaitForSeconds(1.3f);
 		
 		// The text swap waits for this 0.5 s shrink, so it changes while the bubble is invisible.
-		ScaleObject(new Vector3(0f, 0f, 0f), spechhh, "backin", 0.5f, 0);	// fired speech out
+		ScaleObject(Vector3.zero, spechhh, "backin", 0.5f, 0);	// fired speech out
 		
 		
 		yield return new WaitForSeconds(0.5f);
@@ -310,7 +310,7 @@ public class EndGame : MonoBehaviour
 		}
 		myScore.GetComponent<TextMesh>().text = GamePlay.score.ToString();
 		
-		ScaleObject(new Vector3(1f, 1f, 1f), spechhh, "backout", 0.5f, 0);
+		ScaleObject(Vector3.one, spechhh, "backout", 0.5f, 0);
 
 		yield return new WaitForSeconds(0.5f);
         FiredAds.ShowAdvertisement();

@@ -113,7 +113,7 @@ public class Entry : MonoBehaviour
                 if (_status == "in" || _status == "infromleft")
                 {
                     obj.transform.eulerAngles = new Vector3(0.0f, 0.0f, 15.0f);
-                    iTween.RotateTo(obj, iTween.Hash("rotation", new Vector3(0.0f, 0.0f, 0.0f), "easetype", iTween.EaseType.easeOutBack, "time", _time * 0.8f * _timeCoef, "delay", _delay * _timeCoef + _time * 0.2f));
+                    iTween.RotateTo(obj, iTween.Hash("rotation", Vector3.zero, "easetype", iTween.EaseType.easeOutBack, "time", _time * 0.8f * _timeCoef, "delay", _delay * _timeCoef + _time * 0.2f));
                 }
                 else if (_status == "out")
                 {
@@ -133,7 +133,7 @@ public class Entry : MonoBehaviour
                 if (_status == "in" || _status == "infromleft")
                 {
                     obj.transform.eulerAngles = new Vector3(0.0f, 0.0f, 10.0f);
-                    iTween.RotateTo(obj, iTween.Hash("rotation", new Vector3(0.0f, 0.0f, 0.0f), "easetype", iTween.EaseType.easeOutBack, "time", _time * 0.8f * _timeCoef, "delay", _delay * _timeCoef + _time * 0.2f, "onComplete", "MenuStateIsEntry", "onCompleteTarget", gameObject));
+                    iTween.RotateTo(obj, iTween.Hash("rotation", Vector3.zero, "easetype", iTween.EaseType.easeOutBack, "time", _time * 0.8f * _timeCoef, "delay", _delay * _timeCoef + _time * 0.2f, "onComplete", "MenuStateIsEntry", "onCompleteTarget", gameObject));
                 }
                 else if (_status == "out")
                 {
@@ -142,7 +142,7 @@ public class Entry : MonoBehaviour
                 else if (_status == "infromRight")
                 {
                     obj.transform.eulerAngles = new Vector3(0.0f, 0.0f, -15.0f);
-                    iTween.RotateTo(obj, iTween.Hash("rotation", new Vector3(0.0f, 0.0f, 0.0f), "easetype", iTween.EaseType.easeOutBack, "time", _time * 0.7f * _timeCoef, "delay", (0.3f + _delay) * _timeCoef, "onComplete", "MenuStateIsEntry", "onCompleteTarget", gameObject));
+                    iTween.RotateTo(obj, iTween.Hash("rotation", Vector3.zero, "easetype", iTween.EaseType.easeOutBack, "time", _time * 0.7f * _timeCoef, "delay", (0.3f + _delay) * _timeCoef, "onComplete", "MenuStateIsEntry", "onCompleteTarget", gameObject));
                 }
             }
         }

@@ -48,7 +48,7 @@ public class Meat : MonoBehaviour {
 	}
 	
 	public void CutMeat(GameObject _obj){
-		if(_obj.transform.localScale == new Vector3(1,1,1) ){
+		if(_obj.transform.localScale == Vector3.one ){
 	     _obj.transform.localScale = new Vector3(1,1,0.5f);
 	     sliceCount++;
 		 GamePlay.score ++;
@@ -105,7 +105,7 @@ public class Meat : MonoBehaviour {
 		   Transform[] _children = gameObject.GetComponentsInChildren<Transform>();
 		   foreach(Transform _child in _children){
 		   	if(_child.gameObject.name != "a" && _child.gameObject.name != "slice-board" ){
-		       _child.localScale = new Vector3(1,1,1);
+		       _child.localScale = Vector3.one;
 		        }
 		     }
 		}

@@ -108,7 +108,7 @@ public class Play : MonoBehaviour
     public void PlayToMsj(float _t = 1)
     {
         GamePlay.menuStatus = "DontTouch";
-        iTween.MoveTo(transform.parent.gameObject, iTween.Hash("position", new Vector3(0.0f, 0.0f, 0.0f), "easetype", iTween.EaseType.easeInBack, "time", 1.2f * _t, "islocal", true));
+        iTween.MoveTo(transform.parent.gameObject, iTween.Hash("position", Vector3.zero, "easetype", iTween.EaseType.easeInBack, "time", 1.2f * _t, "islocal", true));
         iTween.RotateAdd(transform.parent.gameObject, iTween.Hash("x", 180, "easetype", iTween.EaseType.easeInOutQuad, "time", 0.8f * _t, "delay", 0.8f * _t));
         iTween.ColorTo(gameObject, iTween.Hash("r", 0.43f, "g", 0.43f, "b", 0.43f, "time", 0.8f * _t, "delay", 0.8f * _t));
         iTween.MoveTo(transform.parent.gameObject, iTween.Hash("position", new Vector3(0.0f, 0.0f, 0.45f), "easetype", iTween.EaseType.easeOutBack, "onComplete", "BackToPlay", "onCompleteTarget", gameObject, "onCompleteParams", _t, "time", 1.2f * _t, "islocal", true, "delay", 1.2f * _t));
@@ -116,7 +116,7 @@ public class Play : MonoBehaviour
 
     void BackToPlay(float _t = 1)
     {
-        iTween.MoveTo(transform.parent.gameObject, iTween.Hash("position", new Vector3(0.0f, 0.0f, 0.0f), "easetype", iTween.EaseType.easeInBack, "time", 1.2f * _t, "islocal", true));
+        iTween.MoveTo(transform.parent.gameObject, iTween.Hash("position", Vector3.zero, "easetype", iTween.EaseType.easeInBack, "time", 1.2f * _t, "islocal", true));
         iTween.RotateAdd(transform.parent.gameObject, iTween.Hash("x", 180, "easetype", iTween.EaseType.easeInOutQuad, "time", 0.8f * _t, "delay", 0.8f * _t));
         iTween.ColorTo(gameObject, iTween.Hash("r", 0.28f, "g", 0.94f, "b", 0.50f, "time", 1.2f * _t, "delay", 0.8f * _t));
         iTween.MoveTo(transform.parent.gameObject, iTween.Hash("position", transform.parent.GetComponent<getStartPos>().startPos, "onComplete", "MenuStatusEntry", "onCompleteTarget", gameObject, "easetype", iTween.EaseType.easeOutBack, "time", 1.2f * _t, "islocal", true, "delay", 1.2f * _t));

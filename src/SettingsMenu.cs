@@ -81,7 +81,7 @@ public class SettingsMenu : MonoBehaviour
                 if (_status == "in")
                 {
                     obj.transform.eulerAngles = new Vector3(0f, 0f, -15f);
-                    iTween.RotateTo(obj, iTween.Hash("rotation", new Vector3(0f, 0f, 0f), "time", _time * 0.8f, "delay", _delay + _time * 0.2f, "easetype", "easeOutBack"));
+                    iTween.RotateTo(obj, iTween.Hash("rotation", Vector3.zero, "time", _time * 0.8f, "delay", _delay + _time * 0.2f, "easetype", "easeOutBack"));
                 }
                 else if (_status == "outright")
                     iTween.RotateTo(obj, iTween.Hash("rotation", new Vector3(0f, 0f, 10f), "time", _time * 0.7f, "delay", _delay, "easetype", "easeOutBack"));
@@ -94,7 +94,7 @@ public class SettingsMenu : MonoBehaviour
                 if (_status == "in")
                 {
                     obj.transform.eulerAngles = new Vector3(0f, 0f, -15f);
-                    iTween.RotateTo(obj, iTween.Hash("rotation", new Vector3(0f, 0f, 0f), "time", _time * 0.8f, "delay", _delay + _time * 0.2f, "easetype", "easeOutBack", "onComplete", "MenuStateIsSettings", "onCompleteTarget", gameObject));
+                    iTween.RotateTo(obj, iTween.Hash("rotation", Vector3.zero, "time", _time * 0.8f, "delay", _delay + _time * 0.2f, "easetype", "easeOutBack", "onComplete", "MenuStateIsSettings", "onCompleteTarget", gameObject));
                 }
                 else if (_status == "outright")
                     iTween.RotateTo(obj, iTween.Hash("rotation", new Vector3(0f, 0f, 15f), "time", _time * 0.7f, "delay", _delay, "easetype", "easeInBack", "onComplete", "MenuStateIsSettings", "onCompleteTarget", gameObject));

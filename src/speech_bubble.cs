@@ -23,7 +23,7 @@ public class speech_bubble : MonoBehaviour {
 
 	public IEnumerator FiredToScores(float _timeScale = 1)
 	{
-		iTweenScale("small", this.gameObject, new Vector3(0,0,0), 0.8f * _timeScale, 0);
+		iTweenScale("small", this.gameObject, Vector3.zero, 0.8f * _timeScale, 0);
 		yield return new WaitForSeconds(0.8f*_timeScale);
 
 		firedText.SetActive(false);
@@ -34,7 +34,7 @@ public class speech_bubble : MonoBehaviour {
 		earnedGoldText.GetComponent<TextMesh>().text = ReadXML.xmlEarnedGolds + "20";
 		goldText.GetComponent<TextMesh>().text = ReadXML.xmlYourGolds + PlayerPrefs.GetInt("myGold").ToString();
 
-		iTweenScale("big", this.gameObject, new Vector3(1,1,1), 0.8f * _timeScale, 0);
+		iTweenScale("big", this.gameObject, Vector3.one, 0.8f * _timeScale, 0);
 		// 2.8 s is the 0.8 s grow plus 2 s on display before counting.
 		yield return new WaitForSeconds(2.8f*_timeScale);
 		
@@ -50,7 +50,7 @@ public class speech_bubble : MonoBehaviour {
 		iTweenScale("small", this.gameObject, Vector3.zero, 0.8f * _timeScale, 0);
 		yield return new WaitForSeconds(0.8f*_timeScale);
 		
-		iTweenScale("big", this.gameObject, new Vector3(1,1,1), 0.8f * _timeScale, 0);
+		iTweenScale("big", this.gameObject, Vector3.one, 0.8f * _timeScale, 0);
 		
 		firedText.SetActive(true);
 		goldText.SetActive(false);
