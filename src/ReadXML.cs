@@ -48,11 +48,11 @@ public class ReadXML : MonoBehaviour
 	/// Needs Start to have loaded the document first. false forces the login text, while true
 	/// defers to SPFacebook's login state.
 	/// </summary>
-	public void ReadXml(bool _isLoggin = true)
+	public void ReadXml(bool _isLoggedIn = true)
 	{
-		if (_isLoggin)
+		if (_isLoggedIn)
 		{
-			_isLoggin =  SPFacebook.Instance.IsLoggedIn;	
+			_isLoggedIn =  SPFacebook.Instance.IsLoggedIn;	
 		}
 
 		XmlNodeList languageNodes = gamoltXML.GetElementsByTagName(LanguageStr);
@@ -115,12 +115,12 @@ public class ReadXML : MonoBehaviour
 								{
 									// fbLogOut and fbLogin write the same TextMesh, and only one
 									// applies per login state.
-									if(_isLoggin)
+									if(_isLoggedIn)
 										fbLogOut.text = item.InnerText;
 								}
 								else if(item.Name == "fbLogin")
 								{
-									if(!_isLoggin)
+									if(!_isLoggedIn)
 										fbLogOut.text = item.InnerText;
 								}
 								else if(item.Name == "Privacy")	
