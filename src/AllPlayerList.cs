@@ -166,7 +166,7 @@ public class AllPlayerList : MonoBehaviour {
     /// </summary>
     /// <param name="_obj">_obj for object</param>
     /// <param name="_pos">_pos for position</param>
-    /// <param name="_easetype">animation type</param>
+    /// <param name="_direction">animation direction, "come" or "go"</param>
     /// <param name="_t">_t for time</param>
     /// <param name="_d">_d for delay</param>
     /// <param name="onComplete">_oncompate false/true</param>
